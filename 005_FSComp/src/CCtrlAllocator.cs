@@ -56,6 +56,8 @@ namespace FSComp
             m_pWD = pWD;
         }
 
+        public void SetError(FSCommon.CErrorDetail pError) { m_pError = pError; }
+
         public MuxDriveType DriveType
         {
             get{ return m_driveType;}

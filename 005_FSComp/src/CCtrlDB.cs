@@ -45,6 +45,9 @@ namespace FSComp
             m_pWD = pWD;
         }
 
+        /// <summary> エラー情報クラス(共有) </summary>
+        public void SetError(FSCommon.CErrorDetail pError) { m_pError = pError; }
+
         /// <summary> オブジェクト破棄処理 </summary>
         public void Dispose()
         {

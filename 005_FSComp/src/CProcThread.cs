@@ -620,6 +620,7 @@ namespace FSComp
 				 *	Control DB
 				 */
 				CCtrlDB			ctrlDB = new CCtrlDB(m_pED, m_pWD);
+				ctrlDB.SetError(m_param.m_pError);
 
 				ctrlDB.FSParam = m_param.m_fsParam; // ÉãÅ[Égíléœçsç œÇ›ÇÃÇΩÇﬂÅAÇ±Ç±Ç≈ê›íË
 				ctrlDB.Progress = m_param.m_pProgress;
@@ -659,6 +660,7 @@ namespace FSComp
 				}
 
 				CCtrlAllocator	ctrlAllocator = new CCtrlAllocator(m_pED, m_pWD);
+				ctrlAllocator.SetError(m_param.m_pError);
 		
 				if (!ctrlAllocator.Init(m_param.m_fsDescReader, m_param.m_pUdfXml))
 				{
@@ -739,6 +741,7 @@ namespace FSComp
 					}
 
 					CCtrlAllocator ctrlAllocator = new CCtrlAllocator(m_pED, m_pWD);
+					ctrlAllocator.SetError(m_param.m_pError);
 
 					if (!ctrlAllocator.Init(m_param.m_fsDescReader, m_param.m_pUdfXml))
 					{
@@ -759,6 +762,7 @@ namespace FSComp
 					m_param.m_volMan.RemoveAllExtentItemWithoutBeseDependent();
 
 					CCtrlDB ctrlDB = new CCtrlDB(m_pED, m_pWD);
+					ctrlDB.SetError(m_param.m_pError);
 
 					ctrlDB.FSParam = m_param.m_fsParam;
 					if (ctrlDB.Init() == false)
