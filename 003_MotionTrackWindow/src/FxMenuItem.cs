@@ -18,10 +18,9 @@ namespace MotionTrackWindow {
         }
 
         /// <summary>
-        /// Typed dynamic, so member access on it is resolved only at run time and errors surface
-        /// then.
+        /// An AddFX tag, an OFXParameter or a file path; callers test it with is/as or Equals.
         /// </summary>
-        internal dynamic Data { get; set; }
+        internal object Data { get; set; }
         internal Effect FX { get; set; }
         internal VideoEvent Event { get; set; }
         internal bool PresentAtCursor { get; set; }
@@ -41,7 +40,7 @@ namespace MotionTrackWindow {
             this.PresentAtCursor = isPresent;
         }
 
-        internal FxMenuItem(int id, string name, Effect fx, dynamic data = null) : this(id, name) {
+        internal FxMenuItem(int id, string name, Effect fx, object data = null) : this(id, name) {
             this.FX = fx;
             this.Data = data;
         }

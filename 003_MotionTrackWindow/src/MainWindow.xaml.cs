@@ -515,7 +515,7 @@ namespace MotionTrackWindow
 
                         if (effectIdParamter != null && effectIdParamter.Value > -1)
                         {
-                            cbMasks.Items.Add(new MaskTrackingEffect(effectIdParamter.Value, motionTrackerFxList[i], showOverlay: -1));
+                            cbMasks.Items.Add(new MaskTrackingEffect(effectIdParamter.Value, motionTrackerFxList[i], subId: -1));
                             // Keeps the counter above every stored Identifier: a stored 7 moves a
                             // counter of 3 to 8, so new regions never reuse a number.
                             regionNumbering[currentMediaId] = regionNumbering[currentMediaId] > effectIdParamter.Value ?
@@ -524,7 +524,7 @@ namespace MotionTrackWindow
                         else
                         {
                             // Trackers without a stored Identifier get the next free number.
-                            cbMasks.Items.Add(new MaskTrackingEffect(regionNumbering[currentMediaId]++, motionTrackerFxList[i], showOverlay: -1));
+                            cbMasks.Items.Add(new MaskTrackingEffect(regionNumbering[currentMediaId]++, motionTrackerFxList[i], subId: -1));
                         }
 
                         // Only on first start does the effect currently shown by the host decide
@@ -577,7 +577,7 @@ namespace MotionTrackWindow
                             OFXBooleanParameter enableBezier = mltpMaskV5FxList[i].OFXEffect.FindParameterByName("Enable_" + j) as OFXBooleanParameter;
                             if (enableBezier != null && enableBezier.Value)
                             {
-                                cbMasks.Items.Add(new MaskTrackingEffect(bezierNumbering[currentMediaId][hashCode], mltpMaskV5FxList[i], showOverlay: j));
+                                cbMasks.Items.Add(new MaskTrackingEffect(bezierNumbering[currentMediaId][hashCode], mltpMaskV5FxList[i], subId: j));
                                 if (needsToSelectNextAddedFx && selectedMultipleMaskId > -1)
                                 {
                                     if (selectedMultipleMaskId == j)
@@ -596,7 +596,7 @@ namespace MotionTrackWindow
                     for (int i = 0; i < mochaFxList.Count; i++)
                     {
                         // Mocha entries are identified by their effect index.
-                        cbMasks.Items.Add(new MaskTrackingEffect(mochaFxList[i].Index, mochaFxList[i], showOverlay: -1));
+                        cbMasks.Items.Add(new MaskTrackingEffect(mochaFxList[i].Index, mochaFxList[i], subId: -1));
                     }
                     isValidated = true;
                     cbMasks.SelectedIndex = selectedMask;

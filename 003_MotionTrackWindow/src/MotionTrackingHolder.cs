@@ -41,6 +41,7 @@ namespace MotionTrackWindow {
             // The handlers are attached with +=, so calling GetCustomCommands more than once
             // subscribes them again and each invocation then runs repeatedly.
             mOpenMotionTrackerGuiCommand.Invoked += HandleInvoked;
+            mOpenMotionTrackerGuiCommand.MenuPopup += HandleMenuPopup;
             mOpenMotionTrackerGuiCommand.CanAddToMenu = false;
 
             // Copy Shape to BzMask
@@ -70,8 +71,6 @@ namespace MotionTrackWindow {
         /// This is the special event handler for the menu popup
         /// that we are using to cause the display of the associated checkbox.
         private void HandleMenuPopup(Object sender, System.EventArgs args) {
-            // Nothing in this class subscribes this handler, so the checkmark is updated only if
-            // it is wired up elsewhere.
             mOpenMotionTrackerGuiCommand.Checked = myVegas.FindDockView("MotionTrackGui");
         }
 
