@@ -11,23 +11,12 @@ using ScriptPortal.Vegas;
 
 namespace Host
 {
-    static class Program
+    public static class Program
     {
         static int Main(string[] args)
         {
             Vegas vegas = new Vegas();
-            List<CustomCommand> commands = new List<CustomCommand>();
-            foreach (Type type in ModuleTypes())
-            {
-                ICustomCommandModule module = (ICustomCommandModule)Activator.CreateInstance(type);
-                module.InitializeModule(vegas);
-                foreach (CustomCommand command in module.GetCustomCommands())
-                {
-                    commands.Add(command);
-                    Console.WriteLine("{0}: {1} \"{2}\" ({3})", type.FullName, command.Name, command.DisplayName, command.Category);
-                }
-            }
-            vegas.RaiseAppInitialized();
+            List<CustomCommand> commands = LoadModules(vegas, Console.Out);
             if (args.Length == 0)
                 return 0;
 
@@ -37,8 +26,10 @@ namespace Host
                 Console.WriteLine("No command named " + args[0]);
                 return 2;
             }
+            ProjectInput.Load(vegas, args.Skip(1).FirstOrDefault());
             Run("MenuPopup", chosen.RaiseMenuPopup);
             Run("Invoked", chosen.RaiseInvoked);
+            ProjectInput.Print(vegas);
 
             Console.WriteLine("Checked: " + chosen.Checked);
             Console.WriteLine("Dock views: " + string.Join(", ", vegas.DockViews.Select(v => v.DockName)));
@@ -47,6 +38,24 @@ namespace Host
             foreach (string line in vegas.LoggedEvents)
                 Console.WriteLine("  " + line);
             return 0;
+        }
+
+        /// <summary>Loads every module beside the start into the host and lists their commands.</summary>
+        public static List<CustomCommand> LoadModules(Vegas vegas, TextWriter output)
+        {
+            List<CustomCommand> commands = new List<CustomCommand>();
+            foreach (Type type in ModuleTypes())
+            {
+                ICustomCommandModule module = (ICustomCommandModule)Activator.CreateInstance(type);
+                module.InitializeModule(vegas);
+                foreach (CustomCommand command in module.GetCustomCommands())
+                {
+                    commands.Add(command);
+                    output.WriteLine("{0}: {1} \"{2}\" ({3})", type.FullName, command.Name, command.DisplayName, command.Category);
+                }
+            }
+            vegas.RaiseAppInitialized();
+            return commands;
         }
 
         // Runs one event the way the host does; what fails is printed, not hidden.

@@ -9,4 +9,14 @@ namespace ScriptPortal.Vegas
         OptimizeGpuSearchForRefreshConfirmation,
         TrackingCanModifyKeyframeTime,
     }
+
+    public enum TPreferenceStringType
+    {
+        PRODUCT_KEY,
+    }
+
+    public enum TPreferenceUnsignedIntType
+    {
+        OptimizeGpuSearchTimeout,
+    }
 }

@@ -3,6 +3,7 @@
 // host's windows, renderer and string table are not rebuilt.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -53,6 +54,28 @@ namespace ScriptPortal.Vegas
         {
             PostedFrameCommands.Add(commandId);
         }
+
+        /// <summary>The host's own folder under the given user folder.</summary>
+        public string GetApplicationDataPath(Environment.SpecialFolder folder)
+        {
+            return Path.Combine(Environment.GetFolderPath(folder), "ScriptPortal");
+        }
+
+        /// <summary>
+        /// The hardware-decoder query is a device query: this stand-in has no devices to ask, so it
+        /// answers that no decoder was found, and succeeds.
+        /// </summary>
+        public void GetSupportedHardwareDecodersEx(out int size, IntPtr decoders, out int numberCopied, int timeoutMs, bool useCache, out long hresult)
+        {
+            size = 0;
+            numberCopied = 0;
+            hresult = 0;
+        }
+
+        /// <summary>
+        /// Set by a run without a user (a test): host dialogs are then answered by it and not shown.
+        /// </summary>
+        public Action<VegasUtilities.InformationDialogArgs> AnswerDialogs;
 
         public IWin32Window MainWindow { get; } = new NativeWindow();
         public IWin32Window TimelineWindow { get; } = new NativeWindow();
@@ -110,6 +133,26 @@ namespace ScriptPortal.Vegas
         }
 
         public void SetPreference(TPreferenceBOOLType pref, bool value)
+        {
+            preferences[pref] = value;
+        }
+
+        public string GetPreference(TPreferenceStringType pref)
+        {
+            return GetPreference(pref, "");
+        }
+
+        public void SetPreference(TPreferenceStringType pref, string value)
+        {
+            preferences[pref] = value;
+        }
+
+        public uint GetPreference(TPreferenceUnsignedIntType pref)
+        {
+            return GetPreference(pref, 0u);
+        }
+
+        public void SetPreference(TPreferenceUnsignedIntType pref, uint value)
         {
             preferences[pref] = value;
         }

@@ -43,6 +43,7 @@ namespace ScriptPortal.Vegas.Update
         {
             mOpenHardwareDetectionGuiCommand.DisplayName = "HardwareDetectionGui";
             mOpenHardwareDetectionGuiCommand.Invoked += new EventHandler(HandleInvoked);
+            mOpenHardwareDetectionGuiCommand.MenuPopup += new EventHandler(HandleMenuPopup);
             mOpenHardwareDetectionGuiCommand.CanAddToMenu = false;
 
             return new CustomCommand[] { mOpenHardwareDetectionGuiCommand };

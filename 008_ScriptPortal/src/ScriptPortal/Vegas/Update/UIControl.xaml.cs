@@ -7,7 +7,7 @@ using System.Windows.Navigation;
 using Drawing = System.Drawing;
 using Skins = ScriptPortal.MediaSoftware.Skins;
 using ScriptPortal.Vegas;
-using HardwareDetectionUpdate;
+using static ScriptPortal.Vegas.Update.HardwareDetectionUpdate;
 using System.Diagnostics;
 
 
