@@ -212,12 +212,18 @@ namespace MotionTrackWindow
             return new Pose { Location = Mean(q), Angle = d[0], Width = d[1] / f.W, Height = d[2] / f.H, Shear = d[3] };
         }
 
-        /// <summary>The pose moved by the motion h.</summary>
-        static Pose Move(Pose p, double[] h)
+        /// <summary>
+        /// The pose moved by the motion h: its shape P = rotation(angle) * scale(width, height in
+        /// pixels) * shear, carried by the motion's linear part at the location, decomposed again.
+        /// The angle stays within half a turn of the pose's own.
+        /// </summary>
+        static Pose Move(Pose p, double[] h, Frame f)
         {
             double[] j = Jacobian(h, p.Location);
-            double[] d = Decompose(j[0], j[1], j[2], j[3]);
-            return new Pose { Location = Apply(h, p.Location), Angle = p.Angle + d[0], Width = p.Width * d[1], Height = p.Height * d[2], Shear = p.Shear + d[3] };
+            double a = p.Angle * Math.PI / 180, c = Math.Cos(a), s = Math.Sin(a), w = p.Width * f.W, hh = p.Height * f.H;
+            double p00 = c * w, p01 = c * w * p.Shear - s * hh, p10 = s * w, p11 = s * w * p.Shear + c * hh;
+            double[] d = Decompose(j[0] * p00 + j[1] * p10, j[0] * p01 + j[1] * p11, j[2] * p00 + j[3] * p10, j[2] * p01 + j[3] * p11);
+            return new Pose { Location = Apply(h, p.Location), Angle = p.Angle + Math.IEEERemainder(d[0] - p.Angle, 360), Width = d[1] / f.W, Height = d[2] / f.H, Shear = d[3] };
         }
 
         #endregion
@@ -272,6 +278,12 @@ namespace MotionTrackWindow
             shear.SetValueAtTime(time, pose.Shear);
         }
 
+        /// <summary>False for tracking points never set: no keyframes and still at their default (0, 0).</summary>
+        static bool IsSet(OFXDouble2DParameter p)
+        {
+            return p.IsAnimated || p.Value.X != 0 || p.Value.Y != 0;
+        }
+
         static Pose PoseAt(Timecode time, Frame f, OFXDouble2DParameter location, OFXDoubleParameter angle,
             OFXDoubleParameter width, OFXDoubleParameter height, OFXDoubleParameter shear)
         {
@@ -320,8 +332,10 @@ namespace MotionTrackWindow
                 return false;
 
             V[] q0 = QuadAt(fourCorners, trackerTime, f);
-            V[] basePoints = !useExactCopies && points.Any(p => !p.IsDefault) ? points.Select(p => f.FromTarget(p.GetValueAtTime(eventTime))).ToArray() : q0;
-            bool placeOnQuad = location.IsDefault && angle.IsDefault && width.IsDefault && height.IsDefault;
+            V[] basePoints = !useExactCopies && points.Any(IsSet) ? points.Select(p => f.FromTarget(p.GetValueAtTime(eventTime))).ToArray() : q0;
+            // A mask still at its default pose: centred, upright, 0.25 x 0.25, not animated.
+            bool placeOnQuad = !location.IsAnimated && !angle.IsAnimated && !width.IsAnimated && !height.IsAnimated
+                && location.Value.X == 0.5 && location.Value.Y == 0.5 && angle.Value == 0 && width.Value == 0.25 && height.Value == 0.25;
             Pose basePose = placeOnQuad ? PoseOf(q0, f) : PoseAt(eventTime, f, location, angle, width, height, shear);
             int written = 0;
             foreach (Step step in steps)
@@ -331,7 +345,7 @@ namespace MotionTrackWindow
                     continue;
                 for (int k = 0; k < 4; k++)
                     points[k].SetValueAtTime(time, f.Out(Apply(step.H, basePoints[k])));
-                WritePose(Move(basePose, step.H), time, f, location, angle, width, height, shear);
+                WritePose(Move(basePose, step.H, f), time, f, location, angle, width, height, shear);
                 written++;
             }
             if (applyAllSettings)
@@ -348,8 +362,8 @@ namespace MotionTrackWindow
 
         /// <summary>
         /// Corners (TL, TR, BR, BL) of a new tracker from bezier mask maskIdx: its tracking points with
-        /// their keyframes, or, for a mask that was never tracked, the corners of its box. ClipSize
-        /// becomes the project's frame size, the space of the mask.
+        /// their keyframes, or, for a mask that was never tracked, the corners of its box, placed in
+        /// the frame of the tracker's ClipSize.
         /// </summary>
         public static bool CopyFromBzMasking(ref OFXDouble2DParameter[] fourCorners, ref OFXInteger2DParameter clipSize, Effect bzMaskFx, int maskIdx)
         {
@@ -361,21 +375,20 @@ namespace MotionTrackWindow
             if (!Complete(fourCorners) || !Complete(points) || location == null || angle == null || width == null || height == null)
                 return false;
 
-            Project project = Vegas.COM.Project;
             if (points.Any(p => p.IsAnimated))
             {
                 foreach (Timecode time in points.SelectMany(p => p.Keyframes.Select(k => k.Time)).Distinct().ToList())
                     for (int k = 0; k < 4; k++)
                         fourCorners[k].SetValueAtTime(time, points[k].GetValueAtTime(time));
             }
-            else if (points.Any(p => !p.IsDefault))
+            else if (points.Any(IsSet))
             {
                 for (int k = 0; k < 4; k++)
                     fourCorners[k].Value = points[k].Value;
             }
             else
             {
-                Frame f = new Frame(project.Video.Width, project.Video.Height, false, false);
+                Frame f = new Frame(clipSize == null ? 1 : clipSize.Value.X, clipSize == null ? 1 : clipSize.Value.Y, false, false);
                 V c = f.FromTarget(location.Value);
                 double a = angle.Value * Math.PI / 180, hw = width.Value * f.W / 2, hh = height.Value * f.H / 2;
                 V ux = new V(Math.Cos(a), Math.Sin(a)) * hw, uy = new V(-Math.Sin(a), Math.Cos(a)) * hh;
@@ -383,8 +396,6 @@ namespace MotionTrackWindow
                 for (int k = 0; k < 4; k++)
                     fourCorners[k].Value = f.Out(box[k]);
             }
-            if (clipSize != null)
-                clipSize.Value = new OFXInteger2D { X = project.Video.Width, Y = project.Video.Height };
             return true;
         }
 
@@ -415,7 +426,7 @@ namespace MotionTrackWindow
             V c0 = Mean(QuadAt(fourCorners, trackerTime, f));
             foreach (Step step in steps)
             {
-                Pose moved = Move(new Pose { Location = c0, Width = 1, Height = 1 }, step.H);
+                Pose moved = Move(new Pose { Location = c0, Width = 1, Height = 1 }, step.H, f);
                 translation.SetValueAtTime(step.Time, f.Out(c0 - moved.Location));
                 rotation.SetValueAtTime(step.Time, -moved.Angle);
                 zoom.SetValueAtTime(step.Time, 2 / (moved.Width + moved.Height));
@@ -460,7 +471,7 @@ namespace MotionTrackWindow
                 }
                 else
                 {
-                    Pose moved = Move(basePose, step.H);
+                    Pose moved = Move(basePose, step.H, f);
                     location.SetValueAtTime(time, f.Out(moved.Location));
                     rotation.SetValueAtTime(time, moved.Angle);
                     scale.SetValueAtTime(time, (moved.Width + moved.Height) / 2);
@@ -471,11 +482,19 @@ namespace MotionTrackWindow
             return written > 0;
         }
 
-        /// <summary>Rigid motion of the quad since the tracker time into a flicker reducer: MotionOffset (normalised) and MotionAngle.</summary>
+        /// <summary>
+        /// Rigid motion of the quad since the tracker time into a flicker reducer: MotionOffset
+        /// (normalised) and MotionAngle. The frame is the ClipSize of the corners' own effect (a
+        /// tracker) when it has one, else the corners' units; mocha's corners (surfaceTopLeft...)
+        /// are pixels with y down and cannot be normalised without a clip size.
+        /// </summary>
         public static bool Copy4MotionCompensation(OFXDouble2DParameter[] fourCorners, Timecode trackerTime, Effect flickerFx, Timecode eventTime)
         {
-            Project project = Vegas.COM.Project;
-            Frame f = new Frame(project.Video.Width, project.Video.Height, false, false);
+            bool mocha = fourCorners?[0]?.Name == "surfaceTopLeft";
+            OFXInteger2DParameter clipSize = fourCorners?[0]?.Effect.FindParameterByName("ClipSize") as OFXInteger2DParameter;
+            if (mocha && clipSize == null)
+                return false;
+            Frame f = clipSize == null ? new Frame(1, 1, false, false) : new Frame(clipSize.Value.X, clipSize.Value.Y, mocha, mocha);
             List<Step> steps = Steps(fourCorners, GtModelAlgorithm.RigidMotion, trackerTime, f);
             OFXDouble2DParameter offset = Find<OFXDouble2DParameter>(flickerFx, "MotionOffset");
             OFXDoubleParameter angle = Find<OFXDoubleParameter>(flickerFx, "MotionAngle");
@@ -488,7 +507,7 @@ namespace MotionTrackWindow
                 Timecode time = MapTime(step.Time, trackerTime, eventTime);
                 if (time == null)
                     continue;
-                Pose moved = Move(new Pose { Location = c0, Width = 1, Height = 1 }, step.H);
+                Pose moved = Move(new Pose { Location = c0, Width = 1, Height = 1 }, step.H, f);
                 offset.SetValueAtTime(time, f.Out(moved.Location - c0));
                 angle.SetValueAtTime(time, moved.Angle);
                 written++;
@@ -512,7 +531,7 @@ namespace MotionTrackWindow
             {
                 Timecode time = MapTime(step.Time, t0, t1);
                 if (time != null)
-                    WritePose(useExactCopies ? PoseOf(step.Quad, frame) : Move(basePose, step.H), time, frame, translation, angle, width, height, shear);
+                    WritePose(useExactCopies ? PoseOf(step.Quad, frame) : Move(basePose, step.H, frame), time, frame, translation, angle, width, height, shear);
             }
         }
 
@@ -530,7 +549,7 @@ namespace MotionTrackWindow
                 Timecode time = MapTime(step.Time, trackerTime, eventTime);
                 if (time == null)
                     continue;
-                rotation.SetValueAtTime(time, useExactCopies ? PoseOf(step.Quad, frame).Angle : start + Move(new Pose { Location = c0 }, step.H).Angle);
+                rotation.SetValueAtTime(time, useExactCopies ? PoseOf(step.Quad, frame).Angle : start + Move(new Pose { Location = c0, Width = 1, Height = 1 }, step.H, frame).Angle);
                 written++;
             }
             return written > 0;

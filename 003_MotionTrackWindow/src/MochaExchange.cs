@@ -9,13 +9,15 @@ namespace MotionTrackWindow
 {
     /// <summary>
     /// Imports of mocha exports in the keyframe-data text layout: a header line "... Keyframe
-    /// Data", tab-separated "Source Width" and "Source Height", then sections. A section starts
+    /// Data", tab-separated "Units Per Second" (frames per second of the rows; the project's rate
+    /// when absent), "Source Width" and "Source Height", then sections. A section starts
     /// with a line such as "Effects	Corner Pin #1	Upper Left #2" (its last field names it), has a
     /// column line "	Frame	..." and rows "	frame	values" in pixels with y down; the file ends
     /// with "End of Keyframe Data". Corner-pin sections (Upper Left, Upper Right, Lower Left,
-    /// Lower Right) hold "x	y" per frame. The shape export (.shape4ae) has a section whose
-    /// first field is "Masks" with one contour per frame in the anchor text of Utilities, in
-    /// pixels; its corner-pin sections are optional. A file that does not parse changes nothing.
+    /// Lower Right) hold "x	y" per frame. The shape export (.shape4ae) is read in this project's
+    /// own way, not a published layout: a section whose first field is "Masks" with one contour
+    /// per frame in the anchor text of Utilities, in pixels; its corner-pin sections are optional.
+    /// A file that does not parse changes nothing.
     /// </summary>
     public static class MochaExchange
     {
@@ -30,6 +32,7 @@ namespace MotionTrackWindow
         sealed class KeyframeData
         {
             public int Width, Height;
+            public double UnitsPerSecond;
             public readonly List<Section> Sections = new List<Section>();
 
             /// <summary>The file's data, or null when it is not in the keyframe-data layout.</summary>
@@ -57,6 +60,8 @@ namespace MotionTrackWindow
                         section = new Section { Kind = fields[0], Name = fields.Last(s => s.Length > 0) };
                         data.Sections.Add(section);
                     }
+                    else if (section == null && fields.Length > 2 && fields[1] == "Units Per Second")
+                        data.UnitsPerSecond = Number(fields[2]) ?? 0;
                     else if (section == null && fields.Length > 2 && fields[1] == "Source Width")
                         data.Width = Number(fields[2]) is double w ? (int)w : -1;
                     else if (section == null && fields.Length > 2 && fields[1] == "Source Height")
@@ -69,6 +74,12 @@ namespace MotionTrackWindow
                     }
                 }
                 return data.Width > 0 && data.Height > 0 ? data : null;
+            }
+
+            /// <summary>The time of a row's frame number, at the file's units per second.</summary>
+            public Timecode Time(long frame)
+            {
+                return UnitsPerSecond > 0 ? Timecode.FromMilliseconds(frame * 1000.0 / UnitsPerSecond) : Timecode.FromFrames(frame);
             }
 
             /// <summary>Per frame the x, y of a corner-pin section in normalised coordinates; null when a row is not two numbers.</summary>
@@ -120,7 +131,7 @@ namespace MotionTrackWindow
                 return false;
             for (int k = 0; k < 4; k++)
                 foreach (var row in tracks[k])
-                    fourCorners[k].SetValueAtTime(Timecode.FromFrames(row.Key), row.Value);
+                    fourCorners[k].SetValueAtTime(data.Time(row.Key), row.Value);
             clipSize.Value = new OFXInteger2D { X = data.Width, Y = data.Height };
             return true;
         }
@@ -155,7 +166,7 @@ namespace MotionTrackWindow
             location.Value = new OFXDouble2D { X = locX, Y = locY };
             for (int k = 0; k < 4; k++)
                 foreach (var row in corners[k])
-                    fourCorners[k].SetValueAtTime(Timecode.FromFrames(row.Key), row.Value);
+                    fourCorners[k].SetValueAtTime(data.Time(row.Key), row.Value);
             for (int i = 0; i < corners[0].Count; i++)
             {
                 OFXDouble2D tl = corners[0][i].Value, tr = corners[1][i].Value, br = corners[2][i].Value, bl = corners[3][i].Value;
@@ -186,7 +197,7 @@ namespace MotionTrackWindow
                 return false;
             foreach (var row in shape)
             {
-                Timecode time = Timecode.FromFrames(row.Key);
+                Timecode time = data.Time(row.Key);
                 double sizeX, sizeY, locX, locY;
                 Utilities.AnchorData[] anchors = Utilities.AutoFitBezierCurve(row.Value, out sizeX, out sizeY, out locX, out locY);
                 anchorList.SetValueAtTime(time, Utilities.EncodeAnchorData4BzmaskingPlugin(anchors));

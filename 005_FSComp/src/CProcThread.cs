@@ -43,8 +43,8 @@ namespace FSComp
 			m_prevPath = null;
 			m_prevMsg = null;
 
-			// The volume manager lives as long as this parameter block, so extents allocated by
-			// one command are still there for a later CreateImage.
+			// The volume manager is replaced each time the descriptor is read, so extents allocated
+			// by one command are still there for a later CreateImage.
 			m_volMan = new CVolumeManager(pED, pWD);
 			m_volMan.SetError(m_pError);
 			m_fsDescReader = null;
@@ -813,6 +813,7 @@ namespace FSComp
 				// Extent data is cleared before building the image, so a later CreateImage runs
 				// the reload path above.
 				m_param.m_volMan.RemoveAllExtentItem();
+				m_param.m_fsDescReader = null;
 
 				m_param.m_pProgress.SetProgNo(MuxBase.FS.ProgNo.PROG_IMAGE_CREATING);
 				CUdfCore udfCore = new CUdfCore(m_pED, m_pWD);
@@ -857,6 +858,9 @@ namespace FSComp
 		private MuxCommon.MuxStatusCode ReadFsDescriptor()
 		{
 			CFSDescriptorReader pFsDescReader = new CFSDescriptorReader(m_pED, m_pWD);
+			m_param.m_volMan = new CVolumeManager(m_pED, m_pWD);
+			m_param.m_volMan.SetError(m_param.m_pError);
+			m_param.m_volMan.DriveType = m_param.m_driveType;
 
 			pFsDescReader.ErrDetail = m_param.m_pError;
 			pFsDescReader.XmlPath = m_param.m_pFsDescriptorXml;

@@ -145,13 +145,20 @@ namespace FileAllocator
 
 		/// <summary>
 		/// Keeps extents the file still has when they lie at or after the cursor (base and
-		/// dependent clips keep theirs across passes); otherwise places the file at the cursor.
+		/// dependent clips keep theirs across passes; extents read back from extent.bin have no
+		/// source offsets, so these are counted again); otherwise places the file at the cursor.
 		/// Returns the first sector after the file.
 		/// </summary>
 		private uint PlaceFile(CAllocationFile file, uint cursor, byte layer)
 		{
 			if (file.NumOfExtents > 0 && file.GetExtent(0).LBN >= cursor)
 			{
+				ulong off = 0;
+				for (int e = 0; e < file.NumOfExtents; e++)
+				{
+					file.GetExtent(e).Offset = off;
+					off += file.GetExtent(e).ExtentLength;
+				}
 				CExtent last = file.GetExtent(file.NumOfExtents - 1);
 				return last.LBN + last.ExtentSector;
 			}

@@ -88,16 +88,11 @@ namespace udf_core
 
 				foreach (object[] image in images)
 				{
-					if (!WriteImage(notice, (string)image[0], (uint)image[2], (uint)image[3]))
+					if (!WriteImage(notice, (string)image[0], (uint)image[2], (uint)image[3]) ||
+						(!bSkipDigest && ((string)image[1]).Length > 0 && !WriteDigest(notice, (string)image[0], (string)image[1])))
 					{
 						notice.EndNotice(EndCode.END_ABORTED);
 						return true;
-					}
-					if (!bSkipDigest && ((string)image[1]).Length > 0)
-					{
-						using (MD5 md5 = MD5.Create())
-						using (FileStream fs = File.OpenRead((string)image[0]))
-							File.WriteAllText((string)image[1], BitConverter.ToString(md5.ComputeHash(fs)).Replace("-", "") + Environment.NewLine);
 					}
 				}
 				return true;
@@ -112,6 +107,27 @@ namespace udf_core
 		private static string Name(DataRow row, string column)
 		{
 			return row.IsNull(column) ? "" : ((string)row[column]).Trim();
+		}
+
+		/// <summary>
+		/// The MD5 of the image as hex text; false when aborted.
+		/// </summary>
+		private static bool WriteDigest(CNotice notice, string imagePath, string digestPath)
+		{
+			byte[] buffer = new byte[1024 * 1024];
+			using (MD5 md5 = MD5.Create())
+			using (FileStream fs = File.OpenRead(imagePath))
+			{
+				for (int read; (read = fs.Read(buffer, 0, buffer.Length)) > 0; )
+				{
+					if (notice.IsAborted())
+						return false;
+					md5.TransformBlock(buffer, 0, read, null, 0);
+				}
+				md5.TransformFinalBlock(buffer, 0, 0);
+				File.WriteAllText(digestPath, BitConverter.ToString(md5.Hash).Replace("-", "") + Environment.NewLine);
+			}
+			return true;
 		}
 
 		/// <summary>
@@ -143,13 +159,16 @@ namespace udf_core
 								throw new IOException(string.Format("{0} is shorter than its allocation.", piece[0]));
 							image.Write(buffer, 0, read);
 							copied += (uint)read;
+							notice.ProgressNoticeFile(0, done + copied / Define.LB_SECTOR_SIZE, end - first, imagePath);
 						}
 					}
 					done += (size + Define.LB_SECTOR_SIZE - 1) / Define.LB_SECTOR_SIZE;
-					notice.ProgressNoticeFile(0, done, end - first, imagePath);
 				}
 			}
-			return !notice.IsAborted();
+			if (notice.IsAborted())
+				return false;
+			notice.ProgressNoticeFile(0, end - first, end - first, imagePath);
+			return true;
 		}
 
 		private void Report(string message)

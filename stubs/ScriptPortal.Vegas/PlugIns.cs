@@ -2,7 +2,8 @@
 // modules use and the parameters they read and write (name, type, default). The plug-ins' image
 // processing (tracking, masking, stabilizing) is a renderer-side engine and is not rebuilt. A
 // tracking request (Motion Tracker Status = 3 or 4, Masking StartIntTrk_n = 3) is answered with
-// return code 9, "wrong image format": no frame was analysed and no keyframe was written.
+// return code 7, "no image data": there is no renderer to hand frames over, so no frame was
+// analysed and no keyframe was written.
 using System;
 
 namespace ScriptPortal.Vegas
@@ -10,7 +11,7 @@ namespace ScriptPortal.Vegas
     public partial class Vegas
     {
         /// <summary>Return code the plug-ins write back when a tracking request analysed nothing.</summary>
-        public const int TrackingNotRun = 9;
+        public const int TrackingNotRun = 7;
 
         static PlugInNode InstalledVideoFX()
         {

@@ -160,6 +160,8 @@ namespace FSComp.Tests
 			CFSComp fs = Start(true);
 			Complete(fs, fs.DB_Allocation());
 			Thread.Sleep(300);
+			Complete(fs, fs.DB_Allocation());
+			Thread.Sleep(300);
 			Assert.True(fs.Pause());
 			Assert.True(fs.CreateImage());
 			StatusInfo info;
@@ -168,6 +170,9 @@ namespace FSComp.Tests
 			Assert.False(File.Exists(Out("disc.img")));
 			Assert.True(fs.Resume());
 			Complete(fs, true);
+			AssertImageMatchesAddressMap();
+			Thread.Sleep(300);
+			Complete(fs, fs.CreateImage());
 			fs.Termination(5000);
 			AssertImageMatchesAddressMap();
 		}
