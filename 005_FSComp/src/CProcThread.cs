@@ -43,8 +43,8 @@ namespace FSComp
 			m_prevPath = null;
 			m_prevMsg = null;
 
-			// The volume manager is replaced each time the descriptor is read, so extents allocated
-			// by one command are still there for a later CreateImage.
+			// The volume manager is replaced each time the descriptor is read; in between, extents
+			// allocated by one command stay there for a later CreateImage.
 			m_volMan = new CVolumeManager(pED, pWD);
 			m_volMan.SetError(m_pError);
 			m_fsDescReader = null;
