@@ -375,9 +375,7 @@ namespace MotionTrackWindow
             }
             if (lookForRotationalParams)
             {
-                // Without RemoveEmptyEntries an empty localized word leaves an empty entry, which
-                // every name Contains.
-                string[] rotationNames = ("Rotation,Angle," + MainWindow.LRZ("Rotation")).Split(new char[] { ',' });
+                string[] rotationNames = ("Rotation,Angle," + MainWindow.LRZ("Rotation")).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 if (parameter.GetType() == typeof(OFXDoubleParameter))
                 {
                     foreach (string rotationName in rotationNames)
@@ -553,10 +551,9 @@ namespace MotionTrackWindow
                         {   // Save a new id for a new Masing V5 FX
                             // Hands out the next number not already used by another Masking effect
                             // on this clip.
-                            do
-                            {
-                                bezierNumbering[currentMediaId][hashCode] = maxBezierNumber++;
-                            } while (bezierNumbering[currentMediaId].ContainsValue(maxBezierNumber));
+                            while (bezierNumbering[currentMediaId].ContainsValue(maxBezierNumber))
+                                maxBezierNumber++;
+                            bezierNumbering[currentMediaId][hashCode] = maxBezierNumber++;
                         }
 
                         bool needsToSelectNextAddedFx = mltpMaskV5FxList[i].ActiveInteract;
@@ -2742,9 +2739,7 @@ namespace MotionTrackWindow
             MaskTrackingEffect fx = (MaskTrackingEffect)cbMasks.SelectedItem;
             List<OFXParameter> parameters = fx.Effect.OFXEffect.Parameters.ToList<OFXParameter>();
             OFXBooleanParameter showMotionVectorsParam = parameters.Find((OFXParameter x) => x.Name.Contains("ShowMotionVectors")) as OFXBooleanParameter;
-            // Name lookup by substring, so "ShowMotionVectors" may be found instead of
-            // "MotionVectors"; the type check then yields null.
-            OFXCustomParameter customParam = parameters.Find((OFXParameter x) => x.Name.Contains("MotionVectors")) as OFXCustomParameter;
+            OFXCustomParameter customParam = parameters.Find((OFXParameter x) => x.Name == "MotionVectors") as OFXCustomParameter;
             bool hasMotionVectors = customParam != null && customParam.Keyframes.Count > 0;
             if (!hasMotionVectors)
             {

@@ -858,6 +858,7 @@ namespace FSComp
 		private MuxCommon.MuxStatusCode ReadFsDescriptor()
 		{
 			CFSDescriptorReader pFsDescReader = new CFSDescriptorReader(m_pED, m_pWD);
+			m_param.m_fsDescReader = null;
 			m_param.m_volMan = new CVolumeManager(m_pED, m_pWD);
 			m_param.m_volMan.SetError(m_param.m_pError);
 			m_param.m_volMan.DriveType = m_param.m_driveType;

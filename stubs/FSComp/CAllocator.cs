@@ -126,6 +126,7 @@ namespace FileAllocator
 				}
 				Notice.ProgressNotice((uint)(i + 1), (uint)files.Count);
 			}
+			Notice.End();
 
 			cursor = vm.AdjustEccBlock(cursor, false);
 			if (layer == 0)

@@ -115,11 +115,6 @@ namespace ScriptPortal.Vegas
         public string Name { get; }
         public string UniqueID { get; }
 
-        public IList<PlugInNode> Children
-        {
-            get { return children.AsReadOnly(); }
-        }
-
         public readonly List<OFXParameterDefinition> ParameterDefinitions = new List<OFXParameterDefinition>();
 
         /// <summary>What the plug-in does when one of its effect's parameters reports a change.</summary>

@@ -128,11 +128,6 @@ namespace ScriptPortal.Vegas
             return Generator != null;
         }
 
-        public IList<MediaStream> Streams
-        {
-            get { return streams.AsReadOnly(); }
-        }
-
         public AudioStream GetAudioStreamByIndex(int index)
         {
             return streams.OfType<AudioStream>().ElementAtOrDefault(index);

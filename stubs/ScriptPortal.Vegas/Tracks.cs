@@ -1,5 +1,5 @@
 // Stand-in for the host's scripting API: tracks, track events and takes. A track lists its
-// events, an event its takes; indexes are the positions in those lists.
+// events, an event its active take; indexes are the positions in those lists.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -160,8 +160,6 @@ namespace ScriptPortal.Vegas
 
     public abstract class TrackEvent
     {
-        readonly List<Take> takes = new List<Take>();
-
         protected TrackEvent(Project project, Timecode start, Timecode length, string name)
         {
             Project = project;
@@ -179,11 +177,6 @@ namespace ScriptPortal.Vegas
         public CustomDataContainer CustomData { get; } = new CustomDataContainer();
         public Take ActiveTake { get; set; }
 
-        public IList<Take> Takes
-        {
-            get { return takes.AsReadOnly(); }
-        }
-
         public Timecode End
         {
             get { return Start + Length; }
@@ -197,10 +190,8 @@ namespace ScriptPortal.Vegas
         /// <summary>Adds a take of the stream and makes it the active take.</summary>
         public Take AddTake(MediaStream stream)
         {
-            Take take = new Take(stream);
-            takes.Add(take);
-            ActiveTake = take;
-            return take;
+            ActiveTake = new Take(stream);
+            return ActiveTake;
         }
     }
 

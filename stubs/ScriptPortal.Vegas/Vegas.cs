@@ -88,11 +88,6 @@ namespace ScriptPortal.Vegas
             AppInitialized?.Invoke(this, EventArgs.Empty);
         }
 
-        public void RaiseAppWindowChanged()
-        {
-            AppWindowChanged?.Invoke(this, EventArgs.Empty);
-        }
-
         // Dock views are looked up by the name given to the DockableControl constructor.
         public IEnumerable<DockableControl> DockViews
         {
@@ -140,11 +135,6 @@ namespace ScriptPortal.Vegas
         public string GetPreference(TPreferenceStringType pref)
         {
             return GetPreference(pref, "");
-        }
-
-        public void SetPreference(TPreferenceStringType pref, string value)
-        {
-            preferences[pref] = value;
         }
 
         public uint GetPreference(TPreferenceUnsignedIntType pref)

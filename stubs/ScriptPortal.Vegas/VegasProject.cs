@@ -29,23 +29,6 @@ namespace ScriptPortal.Vegas
         public event EventHandler PlaybackStarted;
         public event EventHandler PlaybackStopped;
 
-        /// <summary>What the host does after it changed an event's data (true) or its state, such as the selection (false).</summary>
-        public void RaiseTrackEventChanged(bool data)
-        {
-            (data ? TrackEventDataChanged : TrackEventStateChanged)?.Invoke(this, EventArgs.Empty);
-        }
-
-        /// <summary>What the host does after a project was opened (true) or closed (false).</summary>
-        public void RaiseProjectOpenedOrClosed(bool opened)
-        {
-            (opened ? ProjectOpened : ProjectClosed)?.Invoke(this, EventArgs.Empty);
-        }
-
-        public void RaiseProjectPropsChanged()
-        {
-            ProjectPropsChanged?.Invoke(this, EventArgs.Empty);
-        }
-
         internal void RaisePlayback(bool started)
         {
             (started ? PlaybackStarted : PlaybackStopped)?.Invoke(this, EventArgs.Empty);
@@ -89,11 +72,6 @@ namespace ScriptPortal.Vegas
         public bool IsEmpty
         {
             get { return values.Count == 0; }
-        }
-
-        public void SetData(string key, int value)
-        {
-            values[key] = value;
         }
 
         /// <summary>Reads and removes the value; -1 when there is none.</summary>

@@ -244,11 +244,18 @@ namespace FSComp.Tests
 			Assert.Contains("00002.m2ts", fs.GetLastError());
 			fs.Termination(5000);
 
+			// A descriptor that turns invalid within a session also ends CreateImage with its error.
+			Source(@"\BDMV\STREAM\00002.m2ts", "00002.m2ts", 3000);
+			fs = Start(true);
+			Complete(fs, fs.DB_Allocation());
 			string xsd = Path.Combine(m_dir, "FSDescriptor.xsd");
 			File.WriteAllText(xsd, File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(CFSComp).Assembly.Location), "FSDescriptor.xsd")).Replace("3.0.0.0006", "3.0.0.0005"));
 			WriteDescriptor(xsd);
-			fs = Start(true);
+			Thread.Sleep(300);
 			Assert.Equal(ProgressRetCode.PROGRESS_RET_ERROR, Run(fs, fs.DB_Allocation()));
+			Assert.Equal("FS_XSD_VERSION_INVALID: The version of FSDescriptor.xsd is not 3.0.0.0006.", fs.GetLastError());
+			Thread.Sleep(300);
+			Assert.Equal(ProgressRetCode.PROGRESS_RET_ERROR, Run(fs, fs.CreateImage()));
 			Assert.Equal("FS_XSD_VERSION_INVALID: The version of FSDescriptor.xsd is not 3.0.0.0006.", fs.GetLastError());
 			fs.Termination(5000);
 		}

@@ -70,15 +70,10 @@ namespace FSComp
 		public File_attributesDataTable File_attributes { get { return this.tableFile_attributes; } }
 		public physical_dir_structDataTable physical_dir_struct { get { return this.tablephysical_dir_struct; } }
 		public fileDataTable file { get { return this.tablefile; } }
-		public file_extentDataTable file_extent { get { return this.tablefile_extent; } }
-		public unallocated_space_bitmapDataTable unallocated_space_bitmap { get { return this.tableunallocated_space_bitmap; } }
 		public metadataDataTable metadata { get { return this.tablemetadata; } }
 		public metadata_extentDataTable metadata_extent { get { return this.tablemetadata_extent; } }
 		public metadata_mirrorDataTable metadata_mirror { get { return this.tablemetadata_mirror; } }
 		public metadata_mirror_extentDataTable metadata_mirror_extent { get { return this.tablemetadata_mirror_extent; } }
-		public named_streamsDataTable named_streams { get { return this.tablenamed_streams; } }
-		public named_streamDataTable named_stream { get { return this.tablenamed_stream; } }
-		public compressed_fileDataTable compressed_file { get { return this.tablecompressed_file; } }
 		public outputDataTable output { get { return this.tableoutput; } }
 		public alloc_logDataTable alloc_log { get { return this.tablealloc_log; } }
 		public Common_dataDataTable Common_data { get { return this.tableCommon_data; } }
@@ -117,7 +112,6 @@ namespace FSComp
 
 		public partial class File_attributesDataTable
 		{
-			public event File_attributesRowChangeEventHandler File_attributesRowDeleted { add { this.File_attributesRowDeletedEvent += value; } remove { this.File_attributesRowDeletedEvent -= value; } }
 
 			public File_attributesRow NewFile_attributesRow()
 			{
@@ -182,10 +176,7 @@ namespace FSComp
 				this.EndInit();
 			}
 
-			public DataColumn file_idColumn { get { return this.columnfile_id; } }
 			public DataColumn SSIF_file_IdColumn { get { return this.columnSSIF_file_Id; } }
-			public event Dependent_fileRowChangeEventHandler Dependent_fileRowChanging { add { this.hp += value; } remove { this.hp -= value; } }
-			public event Dependent_fileRowChangeEventHandler Dependent_fileRowChanged { add { this.hq += value; } remove { this.hq -= value; } }
 		}
 
 		public class volumeDataTable : CTypedTable<volumeRow>
@@ -419,7 +410,6 @@ namespace FSComp
 		public class Base_fileDataTable : CTypedTable<Base_fileRow>
 		{
 			public Base_fileDataTable() : base("Base_file", "file_id:u:a", "SSIF_file_Id:i:h") { }
-			public DataColumn file_idColumn { get { return this.Columns["file_id"]; } }
 			public DataColumn SSIF_file_IdColumn { get { return this.Columns["SSIF_file_Id"]; } }
 			public Base_fileRow AddBase_fileRow(uint file_id, SSIF_fileRow parent) { return this.AddRow(file_id, Key(parent, "SSIF_file_Id")); }
 			protected override DataRow NewRowFromBuilder(DataRowBuilder builder) { return new Base_fileRow(builder); }
@@ -428,13 +418,11 @@ namespace FSComp
 		public class Base_fileRow : CTypedRow
 		{
 			internal Base_fileRow(DataRowBuilder rb) : base(rb) { }
-			public uint file_id { get { return this.Get<uint>("file_id"); } set { this["file_id"] = value; } }
 		}
 
 		public class Dependent_fileRow : CTypedRow
 		{
 			internal Dependent_fileRow(DataRowBuilder rb) : base(rb) { }
-			public uint file_id { get { return this.Get<uint>("file_id"); } set { this["file_id"] = value; } }
 		}
 	}
 }

@@ -101,12 +101,6 @@ namespace MuxBase
 	public class MuxApplicationException : Exception
 	{
 		public MuxStatusCode Code;
-
-		public MuxApplicationException(MuxStatusCode code, string message)
-			: base(message)
-		{
-			Code = code;
-		}
 	}
 
 	/// <summary>
