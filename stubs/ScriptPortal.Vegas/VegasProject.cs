@@ -3,7 +3,6 @@
 // through Vegas.COM (selected effect, motion-tracking mode, drag-and-drop data exchange). They
 // keep state; the host's windows that would show it are not rebuilt.
 using System;
-using System.Collections.Generic;
 
 namespace ScriptPortal.Vegas
 {
@@ -50,36 +49,15 @@ namespace ScriptPortal.Vegas
             MotionTrackingMode = on;
         }
 
-        /// <summary>What a drop target left for the dragging module (the menu entry chosen after a drop).</summary>
-        public DataExchange DataExchange { get; } = new DataExchange();
-
-        /// <summary>Hands out the drop data; null when the drop target left none.</summary>
+        /// <summary>Hands out the drop data; null, since no drop target of the host is rebuilt to leave any.</summary>
         public void GetData(out IDataExchange data)
         {
-            data = DataExchange.IsEmpty ? null : DataExchange;
+            data = null;
         }
     }
 
     public interface IDataExchange
     {
         void GetDataAndRemove(string key, out int value);
-    }
-
-    public class DataExchange : IDataExchange
-    {
-        readonly Dictionary<string, int> values = new Dictionary<string, int>();
-
-        public bool IsEmpty
-        {
-            get { return values.Count == 0; }
-        }
-
-        /// <summary>Reads and removes the value; -1 when there is none.</summary>
-        public void GetDataAndRemove(string key, out int value)
-        {
-            if (!values.TryGetValue(key, out value))
-                value = -1;
-            values.Remove(key);
-        }
     }
 }
