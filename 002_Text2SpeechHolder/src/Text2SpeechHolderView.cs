@@ -56,6 +56,7 @@ namespace Text2SpeechHolder
 
         protected void Close(Object sender, EventArgs args)
         {
+            AppDomain.CurrentDomain.UnhandledException -= new UnhandledExceptionEventHandler(MyHandler);
             if (null != m_userControl)
             {
                 m_userControl.Close();

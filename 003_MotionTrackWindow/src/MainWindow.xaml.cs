@@ -1666,7 +1666,6 @@ namespace MotionTrackWindow
 
         private bool DoTracking(long startTimelineFrame, long endTimelineFrame, bool resetPreviewSetting = true)
         {   // Video fx
-            isTracking = false;
             if (cbMasks.SelectedItem == null || mCurrentClip == null)
             {
                 return false;
@@ -1799,7 +1798,8 @@ namespace MotionTrackWindow
                         // frames stay consecutive (5,6,7 then 10 stops at 10), so each run of
                         // adjacent keyframes is painted as one block.
                         for (int curFrame = lastFrame; (lastFrame == curFrame) && (idx < frames2Mark.Count - 1); idx++, lastFrame = frames2Mark[idx], curFrame++) ;
-                        UpdateProgressBar(firstFrame, lastFrame, FrameStatus.ManuallyAdjusted);
+                        // A gap ends the run at the keyframe before it.
+                        UpdateProgressBar(firstFrame, lastFrame == frames2Mark[idx - 1] + 1 ? lastFrame : frames2Mark[idx - 1], FrameStatus.ManuallyAdjusted);
                         firstFrame = lastFrame;
                     }
                 }
@@ -1893,22 +1893,22 @@ namespace MotionTrackWindow
                 {   // One frame at the end of this range
                     UpdateProgressBar(range.Value.Y, range.Value.Y, FrameStatus.LowPrecision);
                 }
-                // A lost model on an off-screen mask starts a further pass from just after the
-                // range end.
+                // A lost model on an off-screen mask starts a further pass from the frame past the
+                // range end. Range values are effect-local, so the effect's timeline start is added.
                 if (rc == ReturnCode.RC_UnableToFindModel && trackedFrameIsOutside.HasValue && trackedFrameIsOutside.Value)
                 {   // Track inverted image
                     if (isForwardTrack)
                     {
-                        DoTracking(range.Value.Y + 1, endTimelineFrame);
+                        DoTracking(range.Value.Y + 1 + initialCursorProjectTime.FrameCount, endTimelineFrame);
                     }
                     else
                     {
-                        DoTracking(startTimelineFrame, range.Value.Y + 1);
+                        DoTracking(range.Value.Y - 1 + initialCursorProjectTime.FrameCount, endTimelineFrame);
                     }
                 }
                 // RC_NoImageData within three frames of the range end counts as success, since
                 // tracking ran into the frame after the clip end.
-                if (rc == ReturnCode.RC_NoImageData && range.Value.Y + 3 > endTimelineFrame)
+                if (rc == ReturnCode.RC_NoImageData && range.Value.Y + initialCursorProjectTime.FrameCount + 3 > endTimelineFrame)
                 {   // Ignore last frame to not track until the frame after clip end
                     rc = ReturnCode.RC_Ok;
                 }
@@ -1926,6 +1926,7 @@ namespace MotionTrackWindow
                     mProj.Preview.RenderQuality = this.selectedPreviewQuality;
                 }
                 mVegas.SetPreference(TPreferenceBOOLType.TrackingCanModifyKeyframeTime, true);
+                isTracking = false;
             }
 
             return true;
@@ -2136,7 +2137,7 @@ namespace MotionTrackWindow
                                 // a submenu.
                                 if (menuItem.Items.Count < 2)
                                 {
-                                    menuItem = new FxMenuItem(++menuId, fx.OFXEffect.Label, fx, menuItem.Items.IsEmpty ? AddFX.AddBzMask : (AddFX)3)
+                                    menuItem = new FxMenuItem(++menuId, fx.OFXEffect.Label, fx, menuItem.Items.IsEmpty ? AddFX.AddBzMask : ((FxMenuItem)menuItem.Items[0]).Data)
                                     {
                                         Event = evnt,
                                         PresentAtCursor = eventIsPlaying,

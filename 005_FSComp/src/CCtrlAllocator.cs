@@ -38,9 +38,8 @@ namespace FSComp
         private FSCommon.CErrorDetail m_pError;
         private bool m_bInitDone;
         /// <summary>
-        /// These two flags are set the first time a header is written and are never reset, so a
-        /// second CreateUdfXml on the same instance writes its .bin files without the 16-byte
-        /// version header.
+        /// These two flags are set the first time a header is written and are reset by each
+        /// CreateUdfXml, so every .bin file it writes starts with the 16-byte version header.
         /// </summary>
         private bool m_bInitBinaryDone;
         private bool m_bInitExtentBinaryDone;
@@ -527,6 +526,8 @@ namespace FSComp
         {
             try
             {
+                m_bInitBinaryDone = false;
+                m_bInitExtentBinaryDone = false;
                 string szExtBin = string.Format("{0}\\{1}.bin", Path.GetDirectoryName(pOutputFile), Path.GetFileNameWithoutExtension(pOutputFile));
 
                 // load schema
@@ -998,9 +999,8 @@ namespace FSComp
                                 bw.Write(FSCommon.CIMFBase.CVT_ENDIAN32(ads.ADList[index].LBN));
                                 bw.Write(FSCommon.CIMFBase.CVT_ENDIAN32(ads.ADList[index].Size));
                                 // Bit 0x80 of the first reserved byte marks an extent that belongs
-                                // only to the SSIF file. The reserved array is shared, so the
-                                // extent list below keeps whatever value the last AD entry left in
-                                // it.
+                                // only to the SSIF file. It is cleared after the AD list, so the
+                                // extent list and later files are not marked.
                                 if(true == file.IsSSIFFile && true == ads.ADList[index].ExtSSOnly)
                                 {
                                     reserved[0] = 0x80;
@@ -1011,6 +1011,7 @@ namespace FSComp
                                 }
                                 bw.Write(reserved);
                             }
+                            reserved[0] = 0x00;
 
                             // write extent list
                             // write extent num

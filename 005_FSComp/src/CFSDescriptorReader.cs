@@ -687,8 +687,8 @@ namespace FSComp
             {
                 if (pFileList[f].IsSSIFFile == true)
                 {
-                    // BD+
-                    if (m_driveType == MuxBase.MuxDriveType.BDPreRecord)
+                    // BD9
+                    if (m_driveType == MuxBase.MuxDriveType.BD9)
                     {
                         m_pError.SetErrorList(MuxCommon.MuxStatusCode.FS_XML_VALUE_INVALID, this, string.Format("The BD9 data including SSIF cannot be created. {0}", pFileList[f].FileName));
                         return (false);
@@ -2423,7 +2423,7 @@ namespace FSComp
                 // The IDs arrive as strings and are parsed back to uint before they are compared.
                 uint value1 = Convert.ToUInt32(x);
                 uint value2 = Convert.ToUInt32(y);
-                int ret = (int)(value1 - value2);
+                int ret = value1.CompareTo(value2);
 
                 return (ret);
             }
@@ -2458,11 +2458,11 @@ namespace FSComp
 
                 if (m_desc == false)
                 {
-                    return ((int)(value1 - value2));
+                    return (value1.CompareTo(value2));
                 }
                 else
                 {
-                    return ((int)(value2 - value1));
+                    return (value2.CompareTo(value1));
                 }
             }
             #endregion

@@ -77,6 +77,8 @@ namespace FSComp
 			{
 				m_pError.SetErrorList(MuxStatusCode.GENERAL__XML_ADDR_MAP_FILE_CANNOT_OPEN,
 					this, e.Message);
+				if (m_pFs != null)
+					m_pFs.Close();
 				m_pFs = null;
 			}
 

@@ -58,6 +58,8 @@ namespace FSComp
 			catch (System.Exception e)
 			{
 				m_pError.SetErrorList(MuxStatusCode.STATUS_FILE_ADDR_MAP_ERROR, this, e.Message);
+				if (m_pFs != null)
+					m_pFs.Close();
 				m_pFs = null;
 			}
 

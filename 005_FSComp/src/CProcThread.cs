@@ -816,7 +816,7 @@ namespace FSComp
 				m_param.m_fsDescReader = null;
 
 				m_param.m_pProgress.SetProgNo(MuxBase.FS.ProgNo.PROG_IMAGE_CREATING);
-				CUdfCore udfCore = new CUdfCore(m_pED, m_pWD);
+				using CUdfCore udfCore = new CUdfCore(m_pED, m_pWD);
 
 
 				if (udfCore.Init(m_param.m_pUdfXml, m_param.m_pUdfSchema) == false)
@@ -911,6 +911,7 @@ namespace FSComp
 			if (!result)
 			{
 				this.SetErrorInfo(MuxStatusCode.STATUS_FILE_ADDR_MAP_ERROR, m_param.m_pError.GetErrorList(), -1, pFileName);
+				pFileAddr.Close();
 			}
 			return (result);
 		}
@@ -1087,6 +1088,7 @@ namespace FSComp
 			if (!result)
 			{
 				this.SetErrorInfo(MuxStatusCode.STATUS_FILE_ADDR_MAP_ERROR, m_param.m_pError.GetErrorList(), -1, pFileName);
+				pPicFile.Close();
 			}
 
 			return (result);

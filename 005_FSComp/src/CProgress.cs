@@ -51,9 +51,9 @@ namespace FSComp
 			m_pMutex.WaitOne();
 
 			int i;
-			// The product is computed in uint, so dividend*100 wraps when dividend is above about
-			// 42.9 million. The result is capped at 100 percent.
-			i = (int)((dividend * 100) / divisor);
+			// The product is computed in ulong, so large byte counts do not wrap. The result is
+			// capped at 100 percent.
+			i = (int)(((ulong)dividend * 100) / divisor);
 			if (100 < i)
 				i = 100;
 			m_fpProgress[0] = ((float)i) / 100;
@@ -74,7 +74,7 @@ namespace FSComp
 			if (divisor == 0)
 				i = 0;
 			else
-				i = (int)((dividend * 100) / divisor);
+				i = (int)(((ulong)dividend * 100) / divisor);
 
 			if (100 < i)
 				i = 100;

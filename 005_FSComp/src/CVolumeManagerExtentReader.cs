@@ -83,10 +83,10 @@ namespace FSComp
 			{
 				settings = new XmlReaderSettings();
 				settings.ValidationType = ValidationType.Schema;
-				// The schema is added to settings after the reader has been created from them.
-				reader = XmlReader.Create(path, settings);
 				// add xsd file
 				settings.Schemas.Add(null, xsd);     
+				// The reader copies the settings, so the schema is added before it is created.
+				reader = XmlReader.Create(path, settings);
 			}
 			catch (Exception e)
 			{

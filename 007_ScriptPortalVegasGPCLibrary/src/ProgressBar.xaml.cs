@@ -19,6 +19,7 @@ namespace ScriptPortal.Vegas.GPCLibrary
 
             // add an event handler to update the progress bar location
             m_vegas.AppWindowChanged += new EventHandler(HandleAppWindowChanged);
+            this.Closed += (sender, args) => m_vegas.AppWindowChanged -= new EventHandler(HandleAppWindowChanged);
         }
 
         private void HandleAppWindowChanged(object sender, EventArgs args)

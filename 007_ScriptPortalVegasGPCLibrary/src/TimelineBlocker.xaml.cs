@@ -17,6 +17,7 @@ namespace ScriptPortal.Vegas.GPCLibrary
 
             // add an event handler to update the plexiglass location
             m_vegas.AppWindowChanged += new EventHandler(HandleAppWindowChanged);
+            this.Closed += (sender, args) => m_vegas.AppWindowChanged -= new EventHandler(HandleAppWindowChanged);
         }
 
         private void HandleAppWindowChanged(object sender, EventArgs args)

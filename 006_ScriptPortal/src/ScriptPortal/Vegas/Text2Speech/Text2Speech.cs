@@ -212,7 +212,7 @@ namespace ScriptPortal.Vegas.Text2Speech {
                     // Is action required?
                     if (newState) {
                         // Do show browser, hide welcome message
-                        Cursor = Cursors.None;
+                        Cursor = null;
                         ForceCursor = false;
                         WelcomeMessage.Visibility = Visibility.Hidden;
                         WebBrowser.Visibility = Visibility.Visible;
@@ -488,7 +488,7 @@ namespace ScriptPortal.Vegas.Text2Speech {
             // Clear wait cursor if no download is in progress anymore
             if (!isDownloadInProgress) {
                 // The wait cursor is dropped only once no download is running.
-                Cursor = Cursors.None;
+                Cursor = null;
                 ForceCursor = false;
             }
         }
@@ -649,8 +649,8 @@ namespace ScriptPortal.Vegas.Text2Speech {
                     }
                 }
                 
-            } catch (Exception) { 
-                // Ignore exceptions
+            } catch (Exception ex) { 
+                _vegas.LogEvent("TTS, RefreshBrowser failed: " + ex.Message);
             }
         }   
         /// <summary>
@@ -882,7 +882,7 @@ namespace ScriptPortal.Vegas.Text2Speech {
 
                                     if (textOfxParm != null) {
                                         // retrieved value is Rtf
-                                        var txtLbl = new System.Windows.Forms.RichTextBox();
+                                        using var txtLbl = new System.Windows.Forms.RichTextBox();
                                         // The parameter holds RTF; the RichTextBox only converts
                                         // it to plain text.
                                         txtLbl.Rtf = textOfxParm.Value;

@@ -73,7 +73,7 @@ namespace ScriptPortal.Vegas.Update
         {
             get
             {
-                return (IDW_HardwareDetectionGui);   // overlap with other docked windows IDs, so explicit offset
+                return (IDW_HardwareDetectionGui << 16);   // overlap with other docked windows IDs, so explicit offset
             }
             // The setter refuses writes, so the docking system always sees the same ID for this
             // window.
