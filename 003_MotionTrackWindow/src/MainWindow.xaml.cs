@@ -1666,8 +1666,10 @@ namespace MotionTrackWindow
 
         private bool DoTracking(long startTimelineFrame, long endTimelineFrame, bool resetPreviewSetting = true)
         {   // Video fx
+            // Tracking that cannot start ends here, so the flag set on mouse down is cleared too.
             if (cbMasks.SelectedItem == null || mCurrentClip == null)
             {
+                isTracking = false;
                 return false;
             }
 
@@ -1710,7 +1712,10 @@ namespace MotionTrackWindow
                 if (!isBzMaskActive || trackX == null || kfInterval == null
                     || direction == null || transform == null
                     || algorithmPrecision == null)
+                {
+                    isTracking = false;
                     return false;
+                }
 
                 // Start tracking with UI
                 bool isForwardTrack = endTimelineFrame > startTimelineFrame;
@@ -1798,8 +1803,12 @@ namespace MotionTrackWindow
                         // frames stay consecutive (5,6,7 then 10 stops at 10), so each run of
                         // adjacent keyframes is painted as one block.
                         for (int curFrame = lastFrame; (lastFrame == curFrame) && (idx < frames2Mark.Count - 1); idx++, lastFrame = frames2Mark[idx], curFrame++) ;
-                        // A gap ends the run at the keyframe before it.
-                        UpdateProgressBar(firstFrame, lastFrame == frames2Mark[idx - 1] + 1 ? lastFrame : frames2Mark[idx - 1], FrameStatus.ManuallyAdjusted);
+                        // A gap ends the run at the keyframe before it; a last keyframe after a
+                        // gap is a run of its own.
+                        bool gap = lastFrame != frames2Mark[idx - 1] + 1;
+                        UpdateProgressBar(firstFrame, gap ? frames2Mark[idx - 1] : lastFrame, FrameStatus.ManuallyAdjusted);
+                        if (gap && lastFrame == frames2Mark.Last<int>())
+                            UpdateProgressBar(lastFrame, lastFrame, FrameStatus.ManuallyAdjusted);
                         firstFrame = lastFrame;
                     }
                 }
@@ -1814,7 +1823,10 @@ namespace MotionTrackWindow
 
                 if (startTracking == null || range == null || trackDirection == null
                     || transform == null || trackingPrecision == null)
+                {
+                    isTracking = false;
                     return false;
+                }
 
                 OFXDouble2DParameter corner00 = mtFx.FindParameterByName("CornerTL") as OFXDouble2DParameter;
                 OFXDouble2DParameter corner01 = mtFx.FindParameterByName("CornerTR") as OFXDouble2DParameter;
