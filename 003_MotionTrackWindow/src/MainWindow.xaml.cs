@@ -1803,12 +1803,9 @@ namespace MotionTrackWindow
                         // frames stay consecutive (5,6,7 then 10 stops at 10), so each run of
                         // adjacent keyframes is painted as one block.
                         for (int curFrame = lastFrame; (lastFrame == curFrame) && (idx < frames2Mark.Count - 1); idx++, lastFrame = frames2Mark[idx], curFrame++) ;
-                        // A gap ends the run at the keyframe before it; a last keyframe after a
-                        // gap is a run of its own.
-                        bool gap = lastFrame != frames2Mark[idx - 1] + 1;
-                        UpdateProgressBar(firstFrame, gap ? frames2Mark[idx - 1] : lastFrame, FrameStatus.ManuallyAdjusted);
-                        if (gap && lastFrame == frames2Mark.Last<int>())
-                            UpdateProgressBar(lastFrame, lastFrame, FrameStatus.ManuallyAdjusted);
+                        // The painted range ends (exclusive) just after the run's last keyframe,
+                        // so a gap before the next keyframe is not painted.
+                        UpdateProgressBar(firstFrame, frames2Mark[idx - 1] + 1, FrameStatus.ManuallyAdjusted);
                         firstFrame = lastFrame;
                     }
                 }
