@@ -3,7 +3,6 @@ using ScriptPortal.Vegas;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using ScriptPortal.Vegas;
 using ScriptPortal.Vegas.QuickStartLibrary;
 
 
