@@ -112,7 +112,7 @@ public class Text2SpeechHolderModule : ICustomCommandModule
                         text2SpeechView.RefreshContent(isLoggedIn);
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
             };
