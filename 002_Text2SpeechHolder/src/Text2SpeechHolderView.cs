@@ -15,7 +15,7 @@ namespace Text2SpeechHolder
         private ScriptPortal.Vegas.Text2Speech.Text2Speech m_userControl;
         private System.ComponentModel.IContainer components = null;
 
-        private void MyHandler(object sender, System.UnhandledExceptionEventArgs args)
+        private void LogUnhandledException(object sender, System.UnhandledExceptionEventArgs args)
         {
             Exception e = (Exception)args.ExceptionObject;
             myVegas.LogEvent("Text2SpeechHolderView Caught: " + e.Message);
@@ -27,9 +27,7 @@ namespace Text2SpeechHolder
         {
             try
             {
-                // Get the current application domain for the current thread.
-                AppDomain currentDomain = AppDomain.CurrentDomain;
-                currentDomain.UnhandledException += new UnhandledExceptionEventHandler(MyHandler);
+                AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(LogUnhandledException);
 
                 DefaultFloatingSize = new System.Drawing.Size(myVegas.UIScale(780), myVegas.UIScale(520));
 
@@ -56,7 +54,7 @@ namespace Text2SpeechHolder
 
         protected void Close(Object sender, EventArgs args)
         {
-            AppDomain.CurrentDomain.UnhandledException -= new UnhandledExceptionEventHandler(MyHandler);
+            AppDomain.CurrentDomain.UnhandledException -= new UnhandledExceptionEventHandler(LogUnhandledException);
             if (null != m_userControl)
             {
                 m_userControl.Close();
