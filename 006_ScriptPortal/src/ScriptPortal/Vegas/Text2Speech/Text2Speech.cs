@@ -65,10 +65,10 @@ namespace ScriptPortal.Vegas.Text2Speech {
 
             InitializeComponent();
 
-            DateTime x = System.DateTime.Now;
+            DateTime now = DateTime.Now;
             // Year followed by two-digit month and day, eight digits; fixed at construction, so a
             // panel open past midnight keeps the earlier date in clip names.
-            _namefragment = String.Format("{0}{1:0#}{2:0#}", x.Year, x.Month, x.Day);
+            _namefragment = String.Format("{0}{1:0#}{2:0#}", now.Year, now.Month, now.Day);
         }
 
         private void Text2Speech_OnUnloaded(object sender, RoutedEventArgs e) {
@@ -286,7 +286,7 @@ namespace ScriptPortal.Vegas.Text2Speech {
                 jScript.Append("}, true);\n");
                 // Awaited before any navigation so the click filter is registered for the very
                 // first document loaded by RefreshBrowser.
-                String script_id = await WebBrowser.CoreWebView2.AddScriptToExecuteOnDocumentCreatedAsync(jScript.ToString()); 
+                await WebBrowser.CoreWebView2.AddScriptToExecuteOnDocumentCreatedAsync(jScript.ToString());
 
                 // Enable JavaScripts and script dialogs
                 WebBrowser.CoreWebView2.Settings.IsScriptEnabled = true;
@@ -770,8 +770,7 @@ namespace ScriptPortal.Vegas.Text2Speech {
             if (!this.Dispatcher.CheckAccess()) {
                 this.Dispatcher.BeginInvoke(new Action<String, String>(ShowStyledMessageBox), message, title);
             } else {
-                ScriptPortal.Vegas.VegasUtilities.InformationDialog infoDlg = null;
-                infoDlg = new ScriptPortal.Vegas.VegasUtilities.InformationDialog(_vegas, false, false, false, false, false, "", "", false);
+                ScriptPortal.Vegas.VegasUtilities.InformationDialog infoDlg = new ScriptPortal.Vegas.VegasUtilities.InformationDialog(_vegas, false, false, false, false, false, "", "", false);
                 infoDlg.m_dlgArgs.Title = title;
                 infoDlg.m_dlgArgs.Description = message;
                 infoDlg.SetupDialogStrings();
