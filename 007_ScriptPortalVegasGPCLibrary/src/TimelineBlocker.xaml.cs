@@ -31,7 +31,7 @@ namespace ScriptPortal.Vegas.GPCLibrary
         /// </summary>
         public void AdjustPlexiglass()
         {
-            // get the client area of the main window and place the plasexiglass window over it
+            // get the client area of the main window and place the plexiglass window over it
             MS.RECT clientRect;
             bool success = MS.GetClientRect(m_vegas.TimelineWindow.Handle, out clientRect);
             if (!success)
