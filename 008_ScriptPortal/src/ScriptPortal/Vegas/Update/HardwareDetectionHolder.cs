@@ -19,7 +19,7 @@ namespace ScriptPortal.Vegas.Update
         // ----------------------------------------------------------
 
         internal Vegas myVegas;
-        internal HardwareDetectionView hdv;
+        internal HardwareDetectionView hardwareDetectionView;
 
         public void InitializeModule(Vegas vegas)
         {
@@ -29,8 +29,8 @@ namespace ScriptPortal.Vegas.Update
         ~HardwareDetectionHolder()
         {
             // Ensure all windows are UI controls forced to close here
-            if( hdv != null )
-                hdv.Dispose();
+            if( hardwareDetectionView != null )
+                hardwareDetectionView.Dispose();
         }
         #endregion
 
@@ -54,17 +54,17 @@ namespace ScriptPortal.Vegas.Update
 		/// on and the confirmation preference is still false; otherwise this returns true without
 		/// asking.
 		/// </summary>
-		public bool BringUpConfirmationDialog(Vegas MyVegas)
+		public bool BringUpConfirmationDialog(Vegas vegas)
 		{
 			try
 			{
 				bool bShouldReallyDoit = false;
 				bool bOptimizeGpuRefreshCache = myVegas.GetPreference(TPreferenceBOOLType.OptimizeGpuSearchForRefreshCache);
-				bool bOptimizeGpuRefreshConfirmation = !(MyVegas.GetPreference(TPreferenceBOOLType.OptimizeGpuSearchForRefreshConfirmation));
+				bool bOptimizeGpuRefreshConfirmation = !(vegas.GetPreference(TPreferenceBOOLType.OptimizeGpuSearchForRefreshConfirmation));
 				bShouldReallyDoit = (bOptimizeGpuRefreshCache && bOptimizeGpuRefreshConfirmation);
 				if (bShouldReallyDoit)
 				{
-					InformationDialog hardwareDetectionConfirmationDlg = new InformationDialog(MyVegas, false, true,
+					InformationDialog hardwareDetectionConfirmationDlg = new InformationDialog(vegas, false, true,
 						true, false, true, "", "", false);
 					hardwareDetectionConfirmationDlg.m_dlgArgs.Title = Vegas.LRZ("HardwareDetection.ConfirmationTitle");
 					hardwareDetectionConfirmationDlg.m_dlgArgs.Description = Vegas.LRZ("HardwareDetection.ConfirmationMsg");
@@ -77,7 +77,7 @@ namespace ScriptPortal.Vegas.Update
 					// next time; accepting with DontAskAgain set stops it from appearing.
 					if( !hardwareDetectionConfirmationDlg.m_dlgArgs.WasCancelled )
 					{
-						MyVegas.SetPreference(TPreferenceBOOLType.OptimizeGpuSearchForRefreshConfirmation, hardwareDetectionConfirmationDlg.m_dlgArgs.DontAskAgain);								
+						vegas.SetPreference(TPreferenceBOOLType.OptimizeGpuSearchForRefreshConfirmation, hardwareDetectionConfirmationDlg.m_dlgArgs.DontAskAgain);								
 					}
 					return !hardwareDetectionConfirmationDlg.m_dlgArgs.WasCancelled;
 				}
@@ -87,7 +87,7 @@ namespace ScriptPortal.Vegas.Update
 			{
 				// Any failure is logged and reported as false, so the caller leaves the window
 				// closed.
-				MyVegas.LogEvent("HardwareDetectionConfirmationDlg Failed: " + ex.Message);
+				vegas.LogEvent("HardwareDetectionConfirmationDlg Failed: " + ex.Message);
 			} 
 			return false; // Fail.
 		}
@@ -107,8 +107,8 @@ namespace ScriptPortal.Vegas.Update
                 // fails to open if multiple intances, so unique names required
                 try
                 {
-                    hdv = new HardwareDetectionView();
-                    myVegas.LoadDockView(hdv);
+                    hardwareDetectionView = new HardwareDetectionView();
+                    myVegas.LoadDockView(hardwareDetectionView);
                 }
                 catch (Exception e)
                 {
