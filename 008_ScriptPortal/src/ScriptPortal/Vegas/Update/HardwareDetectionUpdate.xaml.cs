@@ -140,12 +140,12 @@ namespace ScriptPortal.Vegas.Update
                 int IN_SizeOfSupportedHWDecoders = m_IN_SizeOfSupportedHWDecoders;
 				int numberCopied = 0;
 
-				CS_SFFIO_HARDWARE_CODEC_VENDOR_v2[] outcon = new CS_SFFIO_HARDWARE_CODEC_VENDOR_v2[IN_SizeOfSupportedHWDecoders];
-				int coneSize = Marshal.SizeOf(typeof(CS_SFFIO_HARDWARE_CODEC_VENDOR_v2));
+				CS_SFFIO_HARDWARE_CODEC_VENDOR_v2[] vendors = new CS_SFFIO_HARDWARE_CODEC_VENDOR_v2[IN_SizeOfSupportedHWDecoders];
+				int vendorSize = Marshal.SizeOf(typeof(CS_SFFIO_HARDWARE_CODEC_VENDOR_v2));
 				// With 264-byte entries and 5 slots this allocates 1320 bytes; the finally below
 				// frees it on every path, including the return in the catch.
-				IntPtr pcon = Marshal.AllocHGlobal(coneSize * IN_SizeOfSupportedHWDecoders);
-				IntPtr ptr = pcon;
+				IntPtr vendorBuffer = Marshal.AllocHGlobal(vendorSize * IN_SizeOfSupportedHWDecoders);
+				IntPtr ptr = vendorBuffer;
 
 				try
 				{
@@ -153,7 +153,7 @@ namespace ScriptPortal.Vegas.Update
 					// The call may overwrite IN_SizeOfSupportedHWDecoders through out; the result
 					// array below is sized from that returned value, not from the five allocated
 					// slots.
-					myVegas.GetSupportedHardwareDecodersEx(out IN_SizeOfSupportedHWDecoders, pcon, out numberCopied, (int)m_CopyTimeoutInMSCopy, !m_bCopyRefreshCache, out HResult);
+					myVegas.GetSupportedHardwareDecodersEx(out IN_SizeOfSupportedHWDecoders, vendorBuffer, out numberCopied, (int)m_CopyTimeoutInMSCopy, !m_bCopyRefreshCache, out HResult);
                     if( HResult != 0 )
                     {
                         // The cast keeps the low 32 bits, so either 2147745793 or -2147221503 in
@@ -168,29 +168,29 @@ namespace ScriptPortal.Vegas.Update
                         throw supportedHardwareException;
                     }
 
-					ptr = pcon;
+					ptr = vendorBuffer;
 
-					// Entries lie back to back, coneSize bytes apart; only numberCopied are read,
-					// and that count must not exceed the five slots that outcon and the buffer
+					// Entries lie back to back, vendorSize bytes apart; only numberCopied are read,
+					// and that count must not exceed the five slots that vendors and the buffer
 					// hold.
 					for (int i = 0; i < numberCopied; i++)
 					{
-						outcon[i] = (CS_SFFIO_HARDWARE_CODEC_VENDOR_v2)Marshal.PtrToStructure(ptr, typeof(CS_SFFIO_HARDWARE_CODEC_VENDOR_v2));
-						ptr += coneSize;
+						vendors[i] = (CS_SFFIO_HARDWARE_CODEC_VENDOR_v2)Marshal.PtrToStructure(ptr, typeof(CS_SFFIO_HARDWARE_CODEC_VENDOR_v2));
+						ptr += vendorSize;
 					}
 
 					// Slots at or past numberCopied stay default, with a null name and vendor
 					// NONE; m_HWVendorsCount, not the list length, bounds later reads.
-					CS_SFFIO_HARDWARE_CODEC_VENDOR_v2[] segoutcon = new CS_SFFIO_HARDWARE_CODEC_VENDOR_v2[IN_SizeOfSupportedHWDecoders];
+					CS_SFFIO_HARDWARE_CODEC_VENDOR_v2[] copiedVendors = new CS_SFFIO_HARDWARE_CODEC_VENDOR_v2[IN_SizeOfSupportedHWDecoders];
 					for (int i = 0; i < numberCopied; i++)
 					{
-                        segoutcon[i].deviceName = string.Copy(outcon[i].deviceName);
-                        segoutcon[i].vendorType = outcon[i].vendorType;
-						segoutcon[i].vendorUniqueId = outcon[i].vendorUniqueId;
+                        copiedVendors[i].deviceName = string.Copy(vendors[i].deviceName);
+                        copiedVendors[i].vendorType = vendors[i].vendorType;
+						copiedVendors[i].vendorUniqueId = vendors[i].vendorUniqueId;
 					}
                     m_HWVendorsCount = numberCopied;
-					// change (CS_SFFIO_HARDWARE_CODEC_VENDOR_v2[])outcon to List
-					HWVendorList = ((CS_SFFIO_HARDWARE_CODEC_VENDOR_v2[])segoutcon).ToList(); // Will only be garbage if m_HWVendorsCount before was not set when an exception is thrown
+					// change the copied array to a List
+					HWVendorList = copiedVendors.ToList(); // Will only be garbage if m_HWVendorsCount before was not set when an exception is thrown
 
 				}
 				catch (Exception ex) // Any issue with API was tripped, process should still have released memory allocated
@@ -203,7 +203,7 @@ namespace ScriptPortal.Vegas.Update
 				}
 				finally
 				{
-					Marshal.FreeHGlobal(pcon);
+					Marshal.FreeHGlobal(vendorBuffer);
 				}
 			}
 
@@ -344,7 +344,7 @@ namespace ScriptPortal.Vegas.Update
 				return SB.ToString();
 			}
 
-			private delegate void fnvDelegateEx2(String s1, String s2);
+			private delegate void ShowErrorMessageDelegate(String msg, String title);
 			/// <summary>
 			/// Off the UI thread the call is queued with BeginInvoke and returns before the dialog
 			/// appears.
@@ -354,7 +354,7 @@ namespace ScriptPortal.Vegas.Update
 				// This can be run from async thread, so check for invoke marshalling needs
 				if (!this.Dispatcher.CheckAccess())  // CheckAccess returns true if you're on the dispatcher thread
 				{  // not original thread, so using Delegate
-					this.Dispatcher.BeginInvoke(new fnvDelegateEx2(ShowErrorMessage), new Object[] { msg, title });
+					this.Dispatcher.BeginInvoke(new ShowErrorMessageDelegate(ShowErrorMessage), new Object[] { msg, title });
 				}
 				else
 				{
@@ -527,7 +527,7 @@ namespace ScriptPortal.Vegas.Update
 
                     // Commit preference for next Vegas session.
                     myVegas.SetPreference(TPreferenceBOOLType.OptimizeGpuSearchForRefreshCache, m_RefreshCacheCheckbox.IsChecked == true);
-                    myVegas.SetPreference(TPreferenceUnsignedIntType.OptimizeGpuSearchTimeout, (UInt32)uVal);
+                    myVegas.SetPreference(TPreferenceUnsignedIntType.OptimizeGpuSearchTimeout, uVal);
 
                     // Only clamped values are written back, so in-range text such as "0500" stays
                     // as typed.
