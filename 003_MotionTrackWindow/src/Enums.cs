@@ -48,7 +48,7 @@ namespace MotionTrackWindow
     public enum AddFX
     {
         AddPiP = 0,
-        AddStabilze = 1,
+        AddStabilize = 1,
         AddBzMask = 2,
         UseMochaShape = 8,
         UseMochaTxt = 9,

@@ -509,15 +509,15 @@ namespace MotionTrackWindow
                     // Add Motion Tracker FXs to selection list
                     for (int i = 0; i < motionTrackerFxList.Count; i++)
                     {
-                        OFXIntegerParameter effectIdParamter = motionTrackerFxList[i].OFXEffect.FindParameterByName("Identifier") as OFXIntegerParameter;
+                        OFXIntegerParameter effectIdParameter = motionTrackerFxList[i].OFXEffect.FindParameterByName("Identifier") as OFXIntegerParameter;
 
-                        if (effectIdParamter != null && effectIdParamter.Value > -1)
+                        if (effectIdParameter != null && effectIdParameter.Value > -1)
                         {
-                            cbMasks.Items.Add(new MaskTrackingEffect(effectIdParamter.Value, motionTrackerFxList[i], subId: -1));
+                            cbMasks.Items.Add(new MaskTrackingEffect(effectIdParameter.Value, motionTrackerFxList[i], subId: -1));
                             // Keeps the counter above every stored Identifier: a stored 7 moves a
                             // counter of 3 to 8, so new regions never reuse a number.
-                            regionNumbering[currentMediaId] = regionNumbering[currentMediaId] > effectIdParamter.Value ?
-                                regionNumbering[currentMediaId] : effectIdParamter.Value + 1;
+                            regionNumbering[currentMediaId] = regionNumbering[currentMediaId] > effectIdParameter.Value ?
+                                regionNumbering[currentMediaId] : effectIdParameter.Value + 1;
                         }
                         else
                         {
@@ -721,7 +721,7 @@ namespace MotionTrackWindow
         /// </summary>
         private VideoEvent GetVideoSelectedVideoEvent(bool getEventOfInteracts = false)
         {   // Search for a clip of the track
-            VideoEvent selecedEvent = null,
+            VideoEvent selectedEvent = null,
             activeInteractVideoEvent = null,
             unmutedVideoEvent = null;
 
@@ -741,7 +741,7 @@ namespace MotionTrackWindow
                             {
                                 if (evn.Selected)
                                 {   // First: selected event
-                                    selecedEvent = evn;
+                                    selectedEvent = evn;
                                 }
                                 if (activeInteractVideoEvent == null)
                                 {   // Second: event having the first fx in gui
@@ -761,21 +761,21 @@ namespace MotionTrackWindow
                     }
                     // Stops at the first track that had a selected event unless overlay events are
                     // wanted.
-                    if (selecedEvent != null && !getEventOfInteracts)
+                    if (selectedEvent != null && !getEventOfInteracts)
                     {   // Search in all tracks for an interaction!
                         break;
                     }
                 }
             }
-            if (!getEventOfInteracts && selecedEvent != null)
+            if (!getEventOfInteracts && selectedEvent != null)
             {   // No need to search further!
                 activeInteractVideoEvent = null;
             }
 
-            if (selecedEvent == null && activeInteractVideoEvent == null)
+            if (selectedEvent == null && activeInteractVideoEvent == null)
                 return unmutedVideoEvent;
             if (activeInteractVideoEvent == null)
-                return selecedEvent;
+                return selectedEvent;
             else
                 return activeInteractVideoEvent;
         }
@@ -1700,7 +1700,7 @@ namespace MotionTrackWindow
             ReturnCode rc = ReturnCode.RC_WrongImageFormat;
             if (fx.fxType.Equals(bzMaskingFxId))
             {   // Track an enabled mask shape
-                int maskId = fx.identifer2nd;
+                int maskId = fx.identifier2nd;
                 OFXBooleanParameter enable = mtFx.FindParameterByName("Enable_" + maskId) as OFXBooleanParameter;
                 bool isBzMaskActive = enable != null && enable.Value;
                 OFXChoiceParameter direction = mtFx.FindParameterByName("DirectionTrk_" + maskId) as OFXChoiceParameter;
@@ -1988,7 +1988,7 @@ namespace MotionTrackWindow
 
             if (fx.fxType.Equals(bzMaskingFxId))
             {
-                int maskId = fx.identifer2nd;
+                int maskId = fx.identifier2nd;
                 OFXBooleanParameter enable = swsFx.FindParameterByName("Enable_" + maskId) as OFXBooleanParameter;
                 bool isBzMaskActive = enable != null && enable.Value;
                 if (isBzMaskActive)
@@ -2106,7 +2106,7 @@ namespace MotionTrackWindow
 
                     if (!containsStabilize && evnt == mCurrentClip)
                     {
-                        FxMenuItem addFxMenu = new FxMenuItem(++menuId, MainWindow.LRZ("AddStabilize"), null, AddFX.AddStabilze)
+                        FxMenuItem addFxMenu = new FxMenuItem(++menuId, MainWindow.LRZ("AddStabilize"), null, AddFX.AddStabilize)
                         {
                             Event = evnt,
                             PresentAtCursor = eventIsPlaying,
@@ -2354,7 +2354,7 @@ namespace MotionTrackWindow
             bool isMotionTrackFx = false;
             if (fx.fxType.Equals(bzMaskingFxId))
             {
-                int maskId = fx.identifer2nd;
+                int maskId = fx.identifier2nd;
                 OFXBooleanParameter enable = curFx.FindParameterByName("Enable_" + maskId) as OFXBooleanParameter;
                 isMotionTrackFx = enable != null && enable.Value;
                 bRemove.IsEnabled = false;
@@ -2842,7 +2842,7 @@ namespace MotionTrackWindow
 
                 // Check if pip exists
                 string appendFxId = pipFxId;
-                if (addFxType.HasValue && addFxType.Value == AddFX.AddStabilze)
+                if (addFxType.HasValue && addFxType.Value == AddFX.AddStabilize)
                 {
                     appendFxId = stabilizeId;
                 }
@@ -2891,7 +2891,7 @@ namespace MotionTrackWindow
                     }
                 }
 
-                else if (addFxType.Value == AddFX.AddStabilze)
+                else if (addFxType.Value == AddFX.AddStabilize)
                 {   // Track Stabilize
                     appendMask = fxList.Find(delegate (Effect x) { return x.PlugIn.UniqueID == stabilizeId; });
                     OFXDouble2DParameter[] fourCorners = this.GetCorners();
