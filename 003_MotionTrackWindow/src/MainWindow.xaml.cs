@@ -560,12 +560,12 @@ namespace MotionTrackWindow
                         int selectedMultipleMaskId = -1;
                         if (needsToSelectNextAddedFx)
                         {   // Find the last current tracked Bezier mask to select the right mask in the combobox
-                            OFXIntegerParameter identfier = mltpMaskV5FxList[i].OFXEffect.FindParameterByName("StartIntTrk_0") as OFXIntegerParameter;
+                            OFXIntegerParameter startIntTrk = mltpMaskV5FxList[i].OFXEffect.FindParameterByName("StartIntTrk_0") as OFXIntegerParameter;
                             // StartIntTrk values of 10 and above encode the displayed mask as 10 +
                             // mask index (see MaskSelectionChanged).
-                            if (identfier != null && identfier.Value > 9)
+                            if (startIntTrk != null && startIntTrk.Value > 9)
                             {
-                                selectedMultipleMaskId = identfier.Value - 10;
+                                selectedMultipleMaskId = startIntTrk.Value - 10;
                             }
                         }
 
@@ -1072,8 +1072,8 @@ namespace MotionTrackWindow
                 MessageText(txt);
                 return false;
             }
-            PlugInNode motionTrackPlugIn = mVegas.VideoFX.FindChildByUniqueID(bzMaskingFxId);
-            if (motionTrackPlugIn == null)
+            PlugInNode bzMaskPlugIn = mVegas.VideoFX.FindChildByUniqueID(bzMaskingFxId);
+            if (bzMaskPlugIn == null)
             {
                 Vegas.COM.LogEvent("Error: " + string.Format(CultureInfo.CurrentCulture, "Effect not found: {0}", bzMaskingFxId));
                 MessageText(string.Format(CultureInfo.CurrentCulture, "Effect not found: {0}", bzMaskingFxId));
@@ -1081,29 +1081,29 @@ namespace MotionTrackWindow
             }
             using (UndoBlock undo = new UndoBlock(mVegas.Project, MainWindow.LRZ("AddMask")))
             {
-                Effect addedMtFx = null;
+                Effect addedMaskFx = null;
 
                 try
                 {
-                    addedMtFx = this.mCurrentClip.Effects.AddEffect(motionTrackPlugIn);
+                    addedMaskFx = this.mCurrentClip.Effects.AddEffect(bzMaskPlugIn);
 
                     // Copy points
-                    OFXCustomParameter AnchorList = addedMtFx.OFXEffect.FindParameterByName("AnchorList_0") as OFXCustomParameter;
-                    OFXDoubleParameter Width = addedMtFx.OFXEffect.FindParameterByName("Width_0") as OFXDoubleParameter;
-                    OFXDoubleParameter Height = addedMtFx.OFXEffect.FindParameterByName("Height_0") as OFXDoubleParameter;
-                    OFXDouble2DParameter Location = addedMtFx.OFXEffect.FindParameterByName("Location_0") as OFXDouble2DParameter;
-                    OFXDouble2DParameter AnchorScale = addedMtFx.OFXEffect.FindParameterByName("AnchorScale_0") as OFXDouble2DParameter;
-                    if (MochaExchange.AnimatedCopyFromMochaShapeFile(ref Location, ref Width, ref Height, ref AnchorScale, ref AnchorList, shapeFile, out _))
+                    OFXCustomParameter anchorList = addedMaskFx.OFXEffect.FindParameterByName("AnchorList_0") as OFXCustomParameter;
+                    OFXDoubleParameter width = addedMaskFx.OFXEffect.FindParameterByName("Width_0") as OFXDoubleParameter;
+                    OFXDoubleParameter height = addedMaskFx.OFXEffect.FindParameterByName("Height_0") as OFXDoubleParameter;
+                    OFXDouble2DParameter location = addedMaskFx.OFXEffect.FindParameterByName("Location_0") as OFXDouble2DParameter;
+                    OFXDouble2DParameter anchorScale = addedMaskFx.OFXEffect.FindParameterByName("AnchorScale_0") as OFXDouble2DParameter;
+                    if (MochaExchange.AnimatedCopyFromMochaShapeFile(ref location, ref width, ref height, ref anchorScale, ref anchorList, shapeFile, out _))
                     {
                         // Activate mask
-                        OFXBooleanParameter activeMasks = addedMtFx.OFXEffect.FindParameterByName("Enable_0") as OFXBooleanParameter;
+                        OFXBooleanParameter activeMasks = addedMaskFx.OFXEffect.FindParameterByName("Enable_0") as OFXBooleanParameter;
                         activeMasks.Value = true;
-                        OFXBooleanParameter curveAni = addedMtFx.OFXEffect.FindParameterByName("CurveAnimation_0") as OFXBooleanParameter;
+                        OFXBooleanParameter curveAni = addedMaskFx.OFXEffect.FindParameterByName("CurveAnimation_0") as OFXBooleanParameter;
                         curveAni.Value = true;
-                        OFXChoiceParameter maskType = addedMtFx.OFXEffect.FindParameterByName("Type_0") as OFXChoiceParameter;
+                        OFXChoiceParameter maskType = addedMaskFx.OFXEffect.FindParameterByName("Type_0") as OFXChoiceParameter;
                         // Mask type choice index 3 is set for imported shapes.
                         maskType.Value = Array.Find(maskType.Choices, x => x.Index == 3);
-                        OFXBooleanParameter isEditMode = addedMtFx.OFXEffect.FindParameterByName("EditMode_0") as OFXBooleanParameter;
+                        OFXBooleanParameter isEditMode = addedMaskFx.OFXEffect.FindParameterByName("EditMode_0") as OFXBooleanParameter;
                         isEditMode.Value = false;
 
                         return true;
@@ -1117,9 +1117,9 @@ namespace MotionTrackWindow
 
                 // Reached on failure only; removing inside the same undo block leaves no stray
                 // effect.
-                if (addedMtFx != null)
+                if (addedMaskFx != null)
                 {
-                    this.mCurrentClip.Effects.Remove(addedMtFx);
+                    this.mCurrentClip.Effects.Remove(addedMaskFx);
                 }
             }
             return false;
@@ -1152,8 +1152,8 @@ namespace MotionTrackWindow
                 MessageText(txt);
                 return false;
             }
-            PlugInNode motionTrackPlugIn = mVegas.VideoFX.FindChildByUniqueID(bzMaskingFxId);
-            if (motionTrackPlugIn == null)
+            PlugInNode bzMaskPlugIn = mVegas.VideoFX.FindChildByUniqueID(bzMaskingFxId);
+            if (bzMaskPlugIn == null)
             {
                 Vegas.COM.LogEvent("Error: " + string.Format(CultureInfo.CurrentCulture, "Effect not found: {0}", bzMaskingFxId));
                 MessageText(string.Format(CultureInfo.CurrentCulture, "Effect not found: {0}", bzMaskingFxId));
@@ -1161,40 +1161,40 @@ namespace MotionTrackWindow
             }
             using (UndoBlock undo = new UndoBlock(mVegas.Project, MainWindow.LRZ("AddMask")))
             {
-                Effect addedMtFx = null;
+                Effect addedMaskFx = null;
 
                 try
                 {
-                    addedMtFx = this.mCurrentClip.Effects.AddEffect(motionTrackPlugIn);
+                    addedMaskFx = this.mCurrentClip.Effects.AddEffect(bzMaskPlugIn);
 
                     // Copy points
-                    OFXDouble2DParameter point00 = addedMtFx.OFXEffect.FindParameterByName("TrkTransformPoints_00") as OFXDouble2DParameter;
-                    OFXDouble2DParameter point01 = addedMtFx.OFXEffect.FindParameterByName("TrkTransformPoints_01") as OFXDouble2DParameter;
-                    OFXDouble2DParameter point10 = addedMtFx.OFXEffect.FindParameterByName("TrkTransformPoints_02") as OFXDouble2DParameter;
-                    OFXDouble2DParameter point11 = addedMtFx.OFXEffect.FindParameterByName("TrkTransformPoints_03") as OFXDouble2DParameter;
+                    OFXDouble2DParameter point00 = addedMaskFx.OFXEffect.FindParameterByName("TrkTransformPoints_00") as OFXDouble2DParameter;
+                    OFXDouble2DParameter point01 = addedMaskFx.OFXEffect.FindParameterByName("TrkTransformPoints_01") as OFXDouble2DParameter;
+                    OFXDouble2DParameter point02 = addedMaskFx.OFXEffect.FindParameterByName("TrkTransformPoints_02") as OFXDouble2DParameter;
+                    OFXDouble2DParameter point03 = addedMaskFx.OFXEffect.FindParameterByName("TrkTransformPoints_03") as OFXDouble2DParameter;
                     // The corner order passed on differs from the parameter numbering: points 02
                     // and 03 are swapped.
-                    OFXDouble2DParameter[] fourCorners = new OFXDouble2DParameter[4] { point00, point01, point11, point10 };
-                    OFXCustomParameter AnchorList = addedMtFx.OFXEffect.FindParameterByName("AnchorList_0") as OFXCustomParameter;
-                    OFXDoubleParameter Width = addedMtFx.OFXEffect.FindParameterByName("Width_0") as OFXDoubleParameter;
-                    OFXDoubleParameter Height = addedMtFx.OFXEffect.FindParameterByName("Height_0") as OFXDoubleParameter;
-                    OFXDouble2DParameter Location = addedMtFx.OFXEffect.FindParameterByName("Location_0") as OFXDouble2DParameter;
-                    OFXDouble2DParameter AnchorScale = addedMtFx.OFXEffect.FindParameterByName("AnchorScale_0") as OFXDouble2DParameter;
+                    OFXDouble2DParameter[] fourCorners = new OFXDouble2DParameter[4] { point00, point01, point03, point02 };
+                    OFXCustomParameter anchorList = addedMaskFx.OFXEffect.FindParameterByName("AnchorList_0") as OFXCustomParameter;
+                    OFXDoubleParameter width = addedMaskFx.OFXEffect.FindParameterByName("Width_0") as OFXDoubleParameter;
+                    OFXDoubleParameter height = addedMaskFx.OFXEffect.FindParameterByName("Height_0") as OFXDoubleParameter;
+                    OFXDouble2DParameter location = addedMaskFx.OFXEffect.FindParameterByName("Location_0") as OFXDouble2DParameter;
+                    OFXDouble2DParameter anchorScale = addedMaskFx.OFXEffect.FindParameterByName("AnchorScale_0") as OFXDouble2DParameter;
                     bool isPerspectiveMotion = false;
-                    if (MochaExchange.CopyFromMochaShapeFile(ref fourCorners, ref Location, ref Width, ref Height, ref AnchorScale, ref AnchorList, shapeFile, out OFXInteger2D clipSize, out isPerspectiveMotion))
+                    if (MochaExchange.CopyFromMochaShapeFile(ref fourCorners, ref location, ref width, ref height, ref anchorScale, ref anchorList, shapeFile, out OFXInteger2D clipSize, out isPerspectiveMotion))
                     {
                         // Copy with useExactCopies
                         Timecode tcStart = Timecode.FromFrames(0);
-                        OFXChoiceParameter maskType = addedMtFx.OFXEffect.FindParameterByName("Type_0") as OFXChoiceParameter;
-                        OFXBooleanParameter isEditMode = addedMtFx.OFXEffect.FindParameterByName("EditMode_0") as OFXBooleanParameter;
-                        OFXBooleanParameter isActive = addedMtFx.OFXEffect.FindParameterByName("Enable_0") as OFXBooleanParameter;
-                        OFXDouble2DParameter translation = addedMtFx.OFXEffect.FindParameterByName("Location_0") as OFXDouble2DParameter;
-                        OFXDoubleParameter angle = addedMtFx.OFXEffect.FindParameterByName("Angle_0") as OFXDoubleParameter;
-                        OFXDoubleParameter shear = addedMtFx.OFXEffect.FindParameterByName("TrkShear_0") as OFXDoubleParameter;
-                        OFXChoiceParameter mode = addedMtFx.OFXEffect.FindParameterByName("ModeTrk_0") as OFXChoiceParameter;
+                        OFXChoiceParameter maskType = addedMaskFx.OFXEffect.FindParameterByName("Type_0") as OFXChoiceParameter;
+                        OFXBooleanParameter isEditMode = addedMaskFx.OFXEffect.FindParameterByName("EditMode_0") as OFXBooleanParameter;
+                        OFXBooleanParameter isActive = addedMaskFx.OFXEffect.FindParameterByName("Enable_0") as OFXBooleanParameter;
+                        OFXDouble2DParameter translation = addedMaskFx.OFXEffect.FindParameterByName("Location_0") as OFXDouble2DParameter;
+                        OFXDoubleParameter angle = addedMaskFx.OFXEffect.FindParameterByName("Angle_0") as OFXDoubleParameter;
+                        OFXDoubleParameter shear = addedMaskFx.OFXEffect.FindParameterByName("TrkShear_0") as OFXDoubleParameter;
+                        OFXChoiceParameter mode = addedMaskFx.OFXEffect.FindParameterByName("ModeTrk_0") as OFXChoiceParameter;
 
                         CopyMotionTracks copyMotionTracks = new CopyMotionTracks(clipSize.X, clipSize.Y, 0, 0);
-                        copyMotionTracks.CopyKeyframesParametric(fourCorners, tcStart, tcStart, ref translation, ref angle, ref Width, ref Height, ref shear, false);
+                        copyMotionTracks.CopyKeyframesParametric(fourCorners, tcStart, tcStart, ref translation, ref angle, ref width, ref height, ref shear, false);
                         isActive.Value = true;
                         // Perspective is forced off, so mode choice 2 and the Affine combo entry
                         // are always used here.
@@ -1214,9 +1214,9 @@ namespace MotionTrackWindow
                     Vegas.COM.LogEvent("Warning: AddMask failed: " + ex.Message);
                 }
 
-                if (addedMtFx != null)
+                if (addedMaskFx != null)
                 {
-                    this.mCurrentClip.Effects.Remove(addedMtFx);
+                    this.mCurrentClip.Effects.Remove(addedMaskFx);
                 }
             }
             return false;
@@ -1299,10 +1299,10 @@ namespace MotionTrackWindow
                     {
                         Vegas.COM.LogEvent("Warning: FX selection failed: " + innerException.Message);
                     }
-                    OFXDouble2DParameter corner00 = addedMtFx.OFXEffect.FindParameterByName("CornerTL") as OFXDouble2DParameter;
-                    OFXDouble2DParameter corner01 = addedMtFx.OFXEffect.FindParameterByName("CornerTR") as OFXDouble2DParameter;
-                    OFXDouble2DParameter corner10 = addedMtFx.OFXEffect.FindParameterByName("CornerBR") as OFXDouble2DParameter;
-                    OFXDouble2DParameter corner11 = addedMtFx.OFXEffect.FindParameterByName("CornerBL") as OFXDouble2DParameter;
+                    OFXDouble2DParameter cornerTL = addedMtFx.OFXEffect.FindParameterByName("CornerTL") as OFXDouble2DParameter;
+                    OFXDouble2DParameter cornerTR = addedMtFx.OFXEffect.FindParameterByName("CornerTR") as OFXDouble2DParameter;
+                    OFXDouble2DParameter cornerBR = addedMtFx.OFXEffect.FindParameterByName("CornerBR") as OFXDouble2DParameter;
+                    OFXDouble2DParameter cornerBL = addedMtFx.OFXEffect.FindParameterByName("CornerBL") as OFXDouble2DParameter;
 
                     if (sender is FxMenuItem fxMenuItem && fxMenuItem.FX != null)
                     {
@@ -1311,14 +1311,14 @@ namespace MotionTrackWindow
                         // AddFX values from 3 upward name Bezier masks, so mask index = value - 3,
                         // clamped to 0.
                         int maskIdx = (int)fxType.Value - 3;
-                        OFXDouble2DParameter[] fourCorners = new OFXDouble2DParameter[4] { corner00, corner01, corner10, corner11 };
+                        OFXDouble2DParameter[] fourCorners = new OFXDouble2DParameter[4] { cornerTL, cornerTR, cornerBR, cornerBL };
                         bool success = CopyMotionTracks.CopyFromBzMasking(ref fourCorners, ref clipSize, fxMenuItem.FX, maskIdx < 0 ? 0 : maskIdx);
                     }
                     else if (sender is FxMenuItem fxMenuItemPath && fxMenuItemPath.Data != null && fxMenuItemPath.Data.ToString().Length > 0)
                     {
                         // Mocha import uses TL, TR, BL, BR while the Masking copy above uses TL,
                         // TR, BR, BL.
-                        OFXDouble2DParameter[] fourCorners = new OFXDouble2DParameter[4] { corner00, corner01, corner11, corner10 };
+                        OFXDouble2DParameter[] fourCorners = new OFXDouble2DParameter[4] { cornerTL, cornerTR, cornerBL, cornerBR };
                         OFXInteger2DParameter clipSize = addedMtFx.OFXEffect.FindParameterByName("ClipSize") as OFXInteger2DParameter;
                         string text = MainWindow.LRZ("ImportFailed");
                         if (MochaExchange.CopyFromMochaKeyframeFile(ref fourCorners, ref clipSize, fxMenuItemPath.Data.ToString()))
@@ -1330,10 +1330,10 @@ namespace MotionTrackWindow
                     else
                     {
                         // Default region is a centred square from 0.4 to 0.6 in both axes.
-                        corner00.Value = new OFXDouble2D { X = 0.4, Y = 0.6 };
-                        corner01.Value = new OFXDouble2D { X = 0.6, Y = 0.6 };
-                        corner10.Value = new OFXDouble2D { X = 0.6, Y = 0.4 };
-                        corner11.Value = new OFXDouble2D { X = 0.4, Y = 0.4 };
+                        cornerTL.Value = new OFXDouble2D { X = 0.4, Y = 0.6 };
+                        cornerTR.Value = new OFXDouble2D { X = 0.6, Y = 0.6 };
+                        cornerBR.Value = new OFXDouble2D { X = 0.6, Y = 0.4 };
+                        cornerBL.Value = new OFXDouble2D { X = 0.4, Y = 0.4 };
                     }
 
                     OFXIntegerParameter fxId = addedMtFx.OFXEffect.FindParameterByName("Identifier") as OFXIntegerParameter;
@@ -1457,11 +1457,11 @@ namespace MotionTrackWindow
             }
 
             // Custom drag cursor; mouseNormalCursor resets it after the drag.
-            using (var cursoStream = new MemoryStream(Properties.Resources.drag_4x))
+            using (var cursorStream = new MemoryStream(Properties.Resources.drag_4x))
             {
                 //Load drag cursor
-                System.Windows.Input.Cursor cursorStream = new Cursor(cursoStream, true);
-                Mouse.OverrideCursor = cursorStream;
+                System.Windows.Input.Cursor dragCursor = new Cursor(cursorStream, true);
+                Mouse.OverrideCursor = dragCursor;
             }
             HandleDrag();
         }
@@ -1705,11 +1705,11 @@ namespace MotionTrackWindow
                 bool isBzMaskActive = enable != null && enable.Value;
                 OFXChoiceParameter direction = mtFx.FindParameterByName("DirectionTrk_" + maskId) as OFXChoiceParameter;
                 OFXIntegerParameter kfInterval = mtFx.FindParameterByName("KFIntervalTrk_" + maskId) as OFXIntegerParameter;
-                OFXIntegerParameter trackX = mtFx.FindParameterByName("StartIntTrk_" + maskId) as OFXIntegerParameter;
+                OFXIntegerParameter startIntTrk = mtFx.FindParameterByName("StartIntTrk_" + maskId) as OFXIntegerParameter;
                 OFXChoiceParameter transform = mtFx.FindParameterByName("ModeTrk_" + maskId) as OFXChoiceParameter;
                 OFXChoiceParameter algorithmPrecision = mtFx.FindParameterByName("PrecisionTrk_" + maskId) as OFXChoiceParameter;
 
-                if (!isBzMaskActive || trackX == null || kfInterval == null
+                if (!isBzMaskActive || startIntTrk == null || kfInterval == null
                     || direction == null || transform == null
                     || algorithmPrecision == null)
                 {
@@ -1727,18 +1727,18 @@ namespace MotionTrackWindow
                         Timecode trackerOffsetCurrentClipTimeline = mtFx.CurrentTime;
                         // Direction choice indices used here: 0 forward all, 1 backward all, 3 one
                         // frame forward, 4 one frame backward.
-                        int trackIndex = 0; // forward trackAll
+                        int directionIndex = 0; // forward trackAll
                         if (isForwardTrack)
                         {   // endTimelineFrame > startTimelineFrame
-                            trackIndex = 0; // forward trackAll
-                            if (isOneFrameTrack) { trackIndex = 3; }
+                            directionIndex = 0; // forward trackAll
+                            if (isOneFrameTrack) { directionIndex = 3; }
                         }
                         else
                         {
-                            trackIndex = 1; // backward trackAll
-                            if (isOneFrameTrack) { trackIndex = 4; }
+                            directionIndex = 1; // backward trackAll
+                            if (isOneFrameTrack) { directionIndex = 4; }
                         }
-                        direction.Value = Array.Find(direction.Choices, x => x.Index == trackIndex);
+                        direction.Value = Array.Find(direction.Choices, x => x.Index == directionIndex);
                         // A keyframe interval of 1 writes a keyframe on every analysed frame.
                         kfInterval.Value = 1; // Analyze each frame
 
@@ -1768,11 +1768,11 @@ namespace MotionTrackWindow
                         // Setting the trigger value and raising ParameterChanged makes the effect
                         // run the tracking; it then writes a return code back into the same
                         // parameter.
-                        trackX.Value = 3;   // Transform button use 3 to track and remove outside keyframes
-                        trackX.ParameterChanged(true);
+                        startIntTrk.Value = 3;   // Transform button use 3 to track and remove outside keyframes
+                        startIntTrk.ParameterChanged(true);
                         // The value read back after tracking is the effect's result, interpreted
                         // as a ReturnCode.
-                        rc = (ReturnCode)trackX.Value;
+                        rc = (ReturnCode)startIntTrk.Value;
                     }
                     catch (Exception ex)
                     {
@@ -1825,10 +1825,10 @@ namespace MotionTrackWindow
                     return false;
                 }
 
-                OFXDouble2DParameter corner00 = mtFx.FindParameterByName("CornerTL") as OFXDouble2DParameter;
-                OFXDouble2DParameter corner01 = mtFx.FindParameterByName("CornerTR") as OFXDouble2DParameter;
-                OFXDouble2DParameter corner10 = mtFx.FindParameterByName("CornerBR") as OFXDouble2DParameter;
-                OFXDouble2DParameter corner11 = mtFx.FindParameterByName("CornerBL") as OFXDouble2DParameter;
+                OFXDouble2DParameter cornerTL = mtFx.FindParameterByName("CornerTL") as OFXDouble2DParameter;
+                OFXDouble2DParameter cornerTR = mtFx.FindParameterByName("CornerTR") as OFXDouble2DParameter;
+                OFXDouble2DParameter cornerBR = mtFx.FindParameterByName("CornerBR") as OFXDouble2DParameter;
+                OFXDouble2DParameter cornerBL = mtFx.FindParameterByName("CornerBL") as OFXDouble2DParameter;
 
                 // Start tracking with UI
                 bool? trackedFrameIsOutside;
@@ -1846,7 +1846,7 @@ namespace MotionTrackWindow
                         Y = (int)(trackerOffsetCurrentClipTimeline.FrameCount + diffFrames),
                     };
 
-                    trackedFrameIsOutside = MaskIsOutside(corner00, corner01, corner10, corner11, trackerOffsetCurrentClipTimeline);
+                    trackedFrameIsOutside = MaskIsOutside(cornerTL, cornerTR, cornerBR, cornerBL, trackerOffsetCurrentClipTimeline);
                     // A mask whose four corners all lie outside the 0..1 frame is not tracked; its
                     // keyframes over the range are parked off screen instead, unless the mask is
                     // inverted.
@@ -1856,11 +1856,11 @@ namespace MotionTrackWindow
                         // ends are included.
                         for (long outsideFrame = Math.Min(startTimelineFrame, endTimelineFrame); outsideFrame <= Math.Max(startTimelineFrame, endTimelineFrame); ++outsideFrame)
                         {
-                            SetMaskKeyframesToOutside(corner00, corner01, corner10, corner11, Timecode.FromFrames(outsideFrame), mCurrentClip.Start);
+                            SetMaskKeyframesToOutside(cornerTL, cornerTR, cornerBR, cornerBL, Timecode.FromFrames(outsideFrame), mCurrentClip.Start);
                         }
                         // After parking every frame off screen, only the range's outer keyframes
                         // are kept; the ones in between are redundant.
-                        DeleteMaskKeyframes(corner00, corner01, corner10, corner11, startTimelineFrame, endTimelineFrame, mCurrentClip.Start);
+                        DeleteMaskKeyframes(cornerTL, cornerTR, cornerBR, cornerBL, startTimelineFrame, endTimelineFrame, mCurrentClip.Start);
                     }
                     else
                     {
@@ -1877,13 +1877,13 @@ namespace MotionTrackWindow
                         }
                         else
                         {
-                            OFXCustomParameter thisTracks = fxHavingMotionData.OFXEffect.FindParameterByName("BufferPoints") as OFXCustomParameter;
+                            OFXCustomParameter bufferPoints = fxHavingMotionData.OFXEffect.FindParameterByName("BufferPoints") as OFXCustomParameter;
                             OFXCustomParameter motionVecTracks = mtFx.FindParameterByName("MotionVectors") as OFXCustomParameter;
                             // When a slow-motion effect already holds motion data, its buffered
                             // points are copied into the tracker's motion vectors for this range
                             // and the tracker attaches to them (value 4) instead of analysing
                             // afresh.
-                            CopyMotionTracks.CopyFromSloMotion(ref thisTracks, ref motionVecTracks, trackerOffsetCurrentClipTimeline, Timecode.FromFrames(trackerOffsetCurrentClipTimeline.FrameCount + diffFrames));
+                            CopyMotionTracks.CopyFromSloMotion(ref bufferPoints, ref motionVecTracks, trackerOffsetCurrentClipTimeline, Timecode.FromFrames(trackerOffsetCurrentClipTimeline.FrameCount + diffFrames));
                             startTracking.Value = 4; // Attach to existing motion track
                         }
                         startTracking.ParameterChanged(true);
@@ -1983,35 +1983,35 @@ namespace MotionTrackWindow
 
             // Chosse DT_MT parameters according to selected FX
             MaskTrackingEffect fx = (MaskTrackingEffect)cbMasks.SelectedItem;
-            OFXEffect swsFx = fx.Effect.OFXEffect;
+            OFXEffect curFx = fx.Effect.OFXEffect;
             OFXDouble2DParameter[] fourCorners = new OFXDouble2DParameter[4];
 
             if (fx.fxType.Equals(bzMaskingFxId))
             {
                 int maskId = fx.identifier2nd;
-                OFXBooleanParameter enable = swsFx.FindParameterByName("Enable_" + maskId) as OFXBooleanParameter;
+                OFXBooleanParameter enable = curFx.FindParameterByName("Enable_" + maskId) as OFXBooleanParameter;
                 bool isBzMaskActive = enable != null && enable.Value;
                 if (isBzMaskActive)
                 {   // Get corners
-                    fourCorners[0] = swsFx.FindParameterByName("TrkTransformPoints_" + maskId + "0") as OFXDouble2DParameter;
-                    fourCorners[1] = swsFx.FindParameterByName("TrkTransformPoints_" + maskId + "1") as OFXDouble2DParameter;
-                    fourCorners[2] = swsFx.FindParameterByName("TrkTransformPoints_" + maskId + "3") as OFXDouble2DParameter;
-                    fourCorners[3] = swsFx.FindParameterByName("TrkTransformPoints_" + maskId + "2") as OFXDouble2DParameter;
+                    fourCorners[0] = curFx.FindParameterByName("TrkTransformPoints_" + maskId + "0") as OFXDouble2DParameter;
+                    fourCorners[1] = curFx.FindParameterByName("TrkTransformPoints_" + maskId + "1") as OFXDouble2DParameter;
+                    fourCorners[2] = curFx.FindParameterByName("TrkTransformPoints_" + maskId + "3") as OFXDouble2DParameter;
+                    fourCorners[3] = curFx.FindParameterByName("TrkTransformPoints_" + maskId + "2") as OFXDouble2DParameter;
                 }
             }
             else if (fx.fxType.Equals(Utilities.mochaFxId))
             {   // Get corners
-                fourCorners[0] = swsFx.FindParameterByName("surfaceTopLeft") as OFXDouble2DParameter;
-                fourCorners[1] = swsFx.FindParameterByName("surfaceTopRight") as OFXDouble2DParameter;
-                fourCorners[2] = swsFx.FindParameterByName("surfaceBottomRight") as OFXDouble2DParameter;
-                fourCorners[3] = swsFx.FindParameterByName("surfaceBottomLeft") as OFXDouble2DParameter;
+                fourCorners[0] = curFx.FindParameterByName("surfaceTopLeft") as OFXDouble2DParameter;
+                fourCorners[1] = curFx.FindParameterByName("surfaceTopRight") as OFXDouble2DParameter;
+                fourCorners[2] = curFx.FindParameterByName("surfaceBottomRight") as OFXDouble2DParameter;
+                fourCorners[3] = curFx.FindParameterByName("surfaceBottomLeft") as OFXDouble2DParameter;
             }
             else
             {   // Get corners
-                fourCorners[0] = swsFx.FindParameterByName("CornerTL") as OFXDouble2DParameter;
-                fourCorners[1] = swsFx.FindParameterByName("CornerTR") as OFXDouble2DParameter;
-                fourCorners[2] = swsFx.FindParameterByName("CornerBR") as OFXDouble2DParameter;
-                fourCorners[3] = swsFx.FindParameterByName("CornerBL") as OFXDouble2DParameter;
+                fourCorners[0] = curFx.FindParameterByName("CornerTL") as OFXDouble2DParameter;
+                fourCorners[1] = curFx.FindParameterByName("CornerTR") as OFXDouble2DParameter;
+                fourCorners[2] = curFx.FindParameterByName("CornerBR") as OFXDouble2DParameter;
+                fourCorners[3] = curFx.FindParameterByName("CornerBL") as OFXDouble2DParameter;
             }
             return fourCorners;
         }
@@ -2546,11 +2546,11 @@ namespace MotionTrackWindow
         //  Cancel drag & drop - outside can not not be handled because of the focus on the menu
         private void HandleCancelledDrop(object sender, MouseButtonEventArgs e)
         {
-            Point btnPos = e.GetPosition(this);
+            Point mousePos = e.GetPosition(this);
             // A release over the window during a drag counts as a cancelled drop and resets the
             // cursor.
-            bool isRecvOverBtn = (btnPos.X > 0 && btnPos.X < this.ActualWidth) && (btnPos.Y > 0 && btnPos.Y < this.ActualHeight);
-            e.Handled = dragStartPoint != null && isRecvOverBtn;
+            bool isOverWindow = (mousePos.X > 0 && mousePos.X < this.ActualWidth) && (mousePos.Y > 0 && mousePos.Y < this.ActualHeight);
+            e.Handled = dragStartPoint != null && isOverWindow;
             if (e.Handled)
             {
                 this.dragStartPoint = null;
@@ -2852,8 +2852,8 @@ namespace MotionTrackWindow
                 {
                     appendFxId = bzMaskingFxId;
                 }
-                Effect appendMask = fxList.Find(delegate (Effect x) { return x.PlugIn != null ? x.PlugIn.UniqueID == appendFxId : false; });
-                if (appendMask == null)
+                Effect appendFx = fxList.Find(delegate (Effect x) { return x.PlugIn != null ? x.PlugIn.UniqueID == appendFxId : false; });
+                if (appendFx == null)
                 {   // Append fx is not present, create new and append
                     PlugInNode plugInNode = mVegas.VideoFX.FindChildByUniqueID(appendFxId);
                     if (plugInNode == null)
@@ -2861,30 +2861,30 @@ namespace MotionTrackWindow
                         MessageText(String.Format("Effect {0} not found", appendFxId));
                         return;
                     }
-                    appendMask = new Effect(plugInNode);
-                    if (appendMask == null)
+                    appendFx = new Effect(plugInNode);
+                    if (appendFx == null)
                     {
                         MessageText(String.Format("Effect {0} could not be instatiated", appendFxId));
                         return;
                     }
-                    targetEvent.Effects.Add(appendMask);
+                    targetEvent.Effects.Add(appendFx);
                 }
                 // GetEffects again for adding parameter value if newly added PiP fx
                 fxList = targetEvent.Effects.ToList<Effect>();
 
                 // Add fx
                 var trkMode = cbMode.SelectedItem as GeomModelUi?;
-                // Despite its name, true means success so far; it turns false on failure.
-                bool error = trkMode.HasValue;
+                // True while every step so far succeeded; it turns false on failure.
+                bool success = trkMode.HasValue;
                 MaskTrackingEffect trkEffect = (MaskTrackingEffect)cbMasks.SelectedItem;
 
                 // Assumes Data holds an AddFX value; .Value throws for an item without one.
                 if ((int)addFxType.Value == 0)
                 {   // Track Picture in Picture
-                    appendMask = fxList.Find(delegate (Effect x) { return x.PlugIn.UniqueID == pipFxId; });
+                    appendFx = fxList.Find(delegate (Effect x) { return x.PlugIn.UniqueID == pipFxId; });
                     OFXDouble2DParameter[] fourCorners = this.GetCorners();
-                    error = error && copyPiP(appendMask, fourCorners, trkMode.Value.Algorithm, eventTime, trkEffect.fxType, true);
-                    if (error)
+                    success = success && copyPiP(appendFx, fourCorners, trkMode.Value.Algorithm, eventTime, trkEffect.fxType, true);
+                    if (success)
                     {
                         MessageText(MainWindow.LRZ("CopySuccessful"));
                         return;
@@ -2893,10 +2893,10 @@ namespace MotionTrackWindow
 
                 else if (addFxType.Value == AddFX.AddStabilize)
                 {   // Track Stabilize
-                    appendMask = fxList.Find(delegate (Effect x) { return x.PlugIn.UniqueID == stabilizeId; });
+                    appendFx = fxList.Find(delegate (Effect x) { return x.PlugIn.UniqueID == stabilizeId; });
                     OFXDouble2DParameter[] fourCorners = this.GetCorners();
-                    error = error && copyExternalMotion(appendMask, fourCorners, trkMode.Value.Algorithm, trkEffect.fxType);
-                    if (error)
+                    success = success && copyExternalMotion(appendFx, fourCorners, trkMode.Value.Algorithm, trkEffect.fxType);
+                    if (success)
                     {
                         MessageText(MainWindow.LRZ("CopySuccessful"));
                         return;
@@ -2905,11 +2905,11 @@ namespace MotionTrackWindow
 
                 else if ((int)addFxType.Value >= 2)
                 {   // Track a selected Bezier mask or the settings of Masking v5
-                    appendMask = fxList.Find(delegate (Effect x) { return x.PlugIn.UniqueID == bzMaskingFxId; });
+                    appendFx = fxList.Find(delegate (Effect x) { return x.PlugIn.UniqueID == bzMaskingFxId; });
                     OFXDouble2DParameter[] fourCorners = this.GetCorners();
                     int maskIdx = (int)addFxType.Value - 3;
-                    error = error && copyBzMask(appendMask, fourCorners, trkMode.Value.Algorithm, eventTime, trkEffect.fxType, maskIdx < 0 ? 0 : maskIdx, true);
-                    if (error)
+                    success = success && copyBzMask(appendFx, fourCorners, trkMode.Value.Algorithm, eventTime, trkEffect.fxType, maskIdx < 0 ? 0 : maskIdx, true);
+                    if (success)
                     {
                         MessageText(MainWindow.LRZ("CopySuccessful"));
                     }
@@ -2940,11 +2940,11 @@ namespace MotionTrackWindow
             {   // Add fx
                 OFXDouble2DParameter[] fourCorners = this.GetCorners();
                 var trkMode = cbMode.SelectedItem as GeomModelUi?;
-                bool error = trkMode.HasValue;
+                bool success = trkMode.HasValue;
                 MaskTrackingEffect trkEffect = (MaskTrackingEffect)cbMasks.SelectedItem;
                 if (targetEffect.PlugIn.UniqueID == pipFxId)
                 {   // Track Picture in Picture
-                    error = error && copyPiP(targetEffect, fourCorners, trkMode.Value.Algorithm, eventTime, trkEffect.fxType, !presentAtCursor);
+                    success = success && copyPiP(targetEffect, fourCorners, trkMode.Value.Algorithm, eventTime, trkEffect.fxType, !presentAtCursor);
                 }
                 else if (targetEffect.PlugIn.UniqueID == bzMaskingFxId)
                 {   // Track a selected Bezier mask or the settings of Masking v5
@@ -2953,12 +2953,12 @@ namespace MotionTrackWindow
                     // Full settings are copied for a new Bezier mask or when the event is not at
                     // the cursor.
                     var applyAllSettings = addFxType.Value == AddFX.AddBzMask || !presentAtCursor;
-                    error = error && copyBzMask(targetEffect, fourCorners, trkMode.Value.Algorithm, eventTime, trkEffect.fxType, maskIdx < 0 ? 0 : maskIdx, applyAllSettings);
+                    success = success && copyBzMask(targetEffect, fourCorners, trkMode.Value.Algorithm, eventTime, trkEffect.fxType, maskIdx < 0 ? 0 : maskIdx, applyAllSettings);
                 }
                 else if (targetEffect.PlugIn.UniqueID == flickerFxId)
                 {   // Enable stabilization (full frame tracking)!
-                    error = error && CopyMotionTracks.Copy4MotionCompensation(fourCorners, GetTrackerTime(), targetEffect, eventTime);
-                    if (error)
+                    success = success && CopyMotionTracks.Copy4MotionCompensation(fourCorners, GetTrackerTime(), targetEffect, eventTime);
+                    if (success)
                     {
                         OFXBooleanParameter useMotion = targetEffect.OFXEffect.FindParameterByName("UseMotion") as OFXBooleanParameter;
                         if (useMotion != null)
@@ -2968,7 +2968,7 @@ namespace MotionTrackWindow
                         targetEffect.OFXEffect.AllParametersChanged();
                     }
                 }
-                if (error)
+                if (success)
                 {
                     MessageText(MainWindow.LRZ("CopySuccessful"));
                 }
