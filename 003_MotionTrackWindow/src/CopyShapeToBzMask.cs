@@ -44,7 +44,7 @@ namespace MotionTrackWindow
         return;
       }
 
-      Effect oMotionTrackFx = effects[0];
+      Effect oSourceFx = effects[0];
 
 
       Source eSource = Source.undefined;
@@ -65,8 +65,8 @@ namespace MotionTrackWindow
       // The same parameter name is tried as a custom type and as a string type. Smart-mask data
       // comes through the custom form and planar-tracking data through the string form, so at most
       // one cast is expected to succeed.
-      myCurveSource = oMotionTrackFx.OFXEffect.FindParameterByName(sourceParam) as OFXCustomParameter;
-      myCurveString = oMotionTrackFx.OFXEffect.FindParameterByName(sourceParam) as OFXStringParameter;
+      myCurveSource = oSourceFx.OFXEffect.FindParameterByName(sourceParam) as OFXCustomParameter;
+      myCurveString = oSourceFx.OFXEffect.FindParameterByName(sourceParam) as OFXStringParameter;
       if (myCurveSource != null)
       {
         if (myCurveSource.IsAnimated)
@@ -183,26 +183,26 @@ namespace MotionTrackWindow
       OFXDouble2DParameter bzParamLocation = bzMaskFx.OFXEffect.FindParameterByName($"Location_{sMaskNo}") as OFXDouble2DParameter;
       OFXDouble2DParameter bzParamAnchorScale = bzMaskFx.OFXEffect.FindParameterByName($"AnchorScale_{sMaskNo}") as OFXDouble2DParameter;
 
-      double centerX, centerY;
+      double sizeX, sizeY;
       OFXDouble2D centerPt = new OFXDouble2D();
-      // The fit returns the anchors together with a size (centerX, centerY) and a location
+      // The fit returns the anchors together with a size (sizeX, sizeY) and a location
       // (centerPt). Width, Height and AnchorScale all receive the same size pair.
-      anchors = Utilities.AutoFitBezierCurve(anchors, out centerX, out centerY, out centerPt.X, out centerPt.Y);
+      anchors = Utilities.AutoFitBezierCurve(anchors, out sizeX, out sizeY, out centerPt.X, out centerPt.Y);
 
       if (time == null)
       {
         bzParamAnchor.Value = Utilities.EncodeAnchorData4BzmaskingPlugin(anchors);
-        bzParamWidth.Value = centerX;
-        bzParamHeight.Value = centerY;
-        bzParamAnchorScale.Value = new OFXDouble2D { X = centerX, Y = centerY };
+        bzParamWidth.Value = sizeX;
+        bzParamHeight.Value = sizeY;
+        bzParamAnchorScale.Value = new OFXDouble2D { X = sizeX, Y = sizeY };
         bzParamLocation.Value = centerPt;
       }
       else
       {
         bzParamAnchor.SetValueAtTime(time, Utilities.EncodeAnchorData4BzmaskingPlugin(anchors));
-        bzParamWidth.SetValueAtTime(time, centerX);
-        bzParamHeight.SetValueAtTime(time, centerY);
-        bzParamAnchorScale.SetValueAtTime(time, new OFXDouble2D { X = centerX, Y = centerY });
+        bzParamWidth.SetValueAtTime(time, sizeX);
+        bzParamHeight.SetValueAtTime(time, sizeY);
+        bzParamAnchorScale.SetValueAtTime(time, new OFXDouble2D { X = sizeX, Y = sizeY });
         bzParamLocation.SetValueAtTime(time, centerPt);
       }
 
@@ -348,18 +348,18 @@ namespace MotionTrackWindow
                     bzParamAnchorScale[maskCount] = maskFx.OFXEffect.FindParameterByName($"AnchorScale_{sNo}") as OFXDouble2DParameter;
                   }
 
-                  double centerX, centerY;
+                  double sizeX, sizeY;
                   OFXDouble2D centerPt = new OFXDouble2D();
-                  Utilities.AnchorData[] anchors = Utilities.AutoFitBezierCurve(contour.ToArray(), out centerX, out centerY, out centerPt.X, out centerPt.Y);
+                  Utilities.AnchorData[] anchors = Utilities.AutoFitBezierCurve(contour.ToArray(), out sizeX, out sizeY, out centerPt.X, out centerPt.Y);
 
 
                   // Each contour is written at its source keyframe time. Slot numbers follow the
                   // contour order inside each keyframe, so a shape keeps its slot only while that
                   // order stays stable.
                   bzParamAnchor[maskCount].SetValueAtTime(kf.Time, Utilities.EncodeAnchorData4BzmaskingPlugin(anchors));
-                  bzParamWidth[maskCount].SetValueAtTime(kf.Time, centerX);
-                  bzParamHeight[maskCount].SetValueAtTime(kf.Time, centerY);
-                  bzParamAnchorScale[maskCount].SetValueAtTime(kf.Time, new OFXDouble2D { X = centerX, Y = centerY });
+                  bzParamWidth[maskCount].SetValueAtTime(kf.Time, sizeX);
+                  bzParamHeight[maskCount].SetValueAtTime(kf.Time, sizeY);
+                  bzParamAnchorScale[maskCount].SetValueAtTime(kf.Time, new OFXDouble2D { X = sizeX, Y = sizeY });
                   bzParamLocation[maskCount].SetValueAtTime(kf.Time, centerPt);
 
                   ++maskCount;
@@ -422,18 +422,18 @@ namespace MotionTrackWindow
             OFXChoiceParameter bzParamOperation = maskFx.OFXEffect.FindParameterByName($"EditTool_{maskCount}") as OFXChoiceParameter;
 
 
-            double centerX, centerY;
+            double sizeX, sizeY;
             OFXDouble2D centerPt = new OFXDouble2D();
-            Utilities.AnchorData[] anchors = Utilities.AutoFitBezierCurve(contour.ToArray(), out centerX, out centerY, out centerPt.X, out centerPt.Y);
+            Utilities.AnchorData[] anchors = Utilities.AutoFitBezierCurve(contour.ToArray(), out sizeX, out sizeY, out centerPt.X, out centerPt.Y);
 
             bzParamAnchor.Value = Utilities.EncodeAnchorData4BzmaskingPlugin(anchors);
             bzParamTrackMode.Value = Array.Find(bzParamTrackMode.Choices, x => x.Index == 2);
             bzParamType.Value = Array.Find(bzParamType.Choices, x => x.Index == 3);
 
             bzParamEnabled.Value = true;
-            bzParamWidth.Value = centerX;
-            bzParamHeight.Value = centerY;
-            bzParamAnchorScale.Value = new OFXDouble2D { X = centerX, Y = centerY };
+            bzParamWidth.Value = sizeX;
+            bzParamHeight.Value = sizeY;
+            bzParamAnchorScale.Value = new OFXDouble2D { X = sizeX, Y = sizeY };
             bzParamLocation.Value = centerPt;
 
             ++maskCount;
