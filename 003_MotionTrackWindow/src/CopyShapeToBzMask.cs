@@ -28,7 +28,7 @@ namespace MotionTrackWindow
     {
       myVegas = vegas;
 
-      myEvent = (VideoEvent)Utilities.GetSelectedEventNearestToCursor(vegas);
+      myEvent = Utilities.GetSelectedEventNearestToCursor(vegas);
       if (myEvent == null)
       {
         Vegas.COM.LogEvent("No valid timeline event.");
@@ -115,7 +115,7 @@ namespace MotionTrackWindow
       string[] cornerParams,
       bool selectBzFx = true)
     {
-      VideoEvent oEvent = (VideoEvent)Utilities.GetSelectedEventNearestToCursor(vegas);
+      VideoEvent oEvent = Utilities.GetSelectedEventNearestToCursor(vegas);
       if (oEvent == null)
       {
         Vegas.COM.LogEvent("No valid timeline event.");
@@ -288,8 +288,7 @@ namespace MotionTrackWindow
 
                   if (bzParamEnabled[maskCount] == null)
                   {
-                    string sNo = maskCount.ToString();
-                    bzParamEnabled[maskCount] = maskFx.OFXEffect.FindParameterByName($"Enable_{sNo}") as OFXBooleanParameter;
+                    bzParamEnabled[maskCount] = maskFx.OFXEffect.FindParameterByName($"Enable_{maskCount}") as OFXBooleanParameter;
                     // Static settings are applied only on first lookup, so a slot is configured
                     // once, no matter how many keyframes use it.
                     bzParamEnabled[maskCount].Value = true;
@@ -297,8 +296,7 @@ namespace MotionTrackWindow
 
                   if (bzParamAnimated[maskCount] == null)
                   {
-                    string sNo = maskCount.ToString();
-                    bzParamAnimated[maskCount] = maskFx.OFXEffect.FindParameterByName($"CurveAnimation_{sNo}") as OFXBooleanParameter;
+                    bzParamAnimated[maskCount] = maskFx.OFXEffect.FindParameterByName($"CurveAnimation_{maskCount}") as OFXBooleanParameter;
                     // A smart mask with a single keyframe still gets a keyframe value, but curve
                     // animation stays off for it.
                     bzParamAnimated[maskCount].Value = oCurveSource.Keyframes.Count > 1;
@@ -306,46 +304,39 @@ namespace MotionTrackWindow
 
                   if (bzParamAnchor[maskCount] == null)
                   {
-                    string sNo = maskCount.ToString();
-                    bzParamAnchor[maskCount] = maskFx.OFXEffect.FindParameterByName($"AnchorList_{sNo}") as OFXCustomParameter;
+                    bzParamAnchor[maskCount] = maskFx.OFXEffect.FindParameterByName($"AnchorList_{maskCount}") as OFXCustomParameter;
                   }
 
                   if (bzParamTrackMode[maskCount] == null)
                   {
-                    string sNo = maskCount.ToString();
-                    bzParamTrackMode[maskCount] = maskFx.OFXEffect.FindParameterByName($"ModeTrk_{sNo}") as OFXChoiceParameter;
+                    bzParamTrackMode[maskCount] = maskFx.OFXEffect.FindParameterByName($"ModeTrk_{maskCount}") as OFXChoiceParameter;
                     bzParamTrackMode[maskCount].Value = Array.Find(bzParamTrackMode[maskCount].Choices, x => x.Index == 2);
                   }
 
                   if (bzParamType[maskCount] == null)
                   {
-                    string sNo = maskCount.ToString();
-                    bzParamType[maskCount] = maskFx.OFXEffect.FindParameterByName($"Type_{sNo}") as OFXChoiceParameter;
+                    bzParamType[maskCount] = maskFx.OFXEffect.FindParameterByName($"Type_{maskCount}") as OFXChoiceParameter;
                     bzParamType[maskCount].Value = Array.Find(bzParamType[maskCount].Choices, x => x.Index == 3);
                   }
 
                   if (bzParamWidth[maskCount] == null)
                   {
-                    string sNo = maskCount.ToString();
-                    bzParamWidth[maskCount] = maskFx.OFXEffect.FindParameterByName($"Width_{sNo}") as OFXDoubleParameter;
+                    bzParamWidth[maskCount] = maskFx.OFXEffect.FindParameterByName($"Width_{maskCount}") as OFXDoubleParameter;
                   }
 
                   if (bzParamHeight[maskCount] == null)
                   {
-                    string sNo = maskCount.ToString();
-                    bzParamHeight[maskCount] = maskFx.OFXEffect.FindParameterByName($"Height_{sNo}") as OFXDoubleParameter;
+                    bzParamHeight[maskCount] = maskFx.OFXEffect.FindParameterByName($"Height_{maskCount}") as OFXDoubleParameter;
                   }
 
                   if (bzParamLocation[maskCount] == null)
                   {
-                    string sNo = maskCount.ToString();
-                    bzParamLocation[maskCount] = maskFx.OFXEffect.FindParameterByName($"Location_{sNo}") as OFXDouble2DParameter;
+                    bzParamLocation[maskCount] = maskFx.OFXEffect.FindParameterByName($"Location_{maskCount}") as OFXDouble2DParameter;
                   }
 
                   if (bzParamAnchorScale[maskCount] == null)
                   {
-                    string sNo = maskCount.ToString();
-                    bzParamAnchorScale[maskCount] = maskFx.OFXEffect.FindParameterByName($"AnchorScale_{sNo}") as OFXDouble2DParameter;
+                    bzParamAnchorScale[maskCount] = maskFx.OFXEffect.FindParameterByName($"AnchorScale_{maskCount}") as OFXDouble2DParameter;
                   }
 
                   double sizeX, sizeY;

@@ -231,10 +231,10 @@ namespace MotionTrackWindow
         {
             this.cbPrecision.ItemsSource = GetTracker();
             // Default selection: index 1 of GetTracker is Hybrid.
-            this.cbPrecision.SelectedIndex = 1; ;
+            this.cbPrecision.SelectedIndex = 1;
             this.cbMode.ItemsSource = GetTransformations();
             // Default selection: index 4 of GetTransformations is Homography.
-            this.cbMode.SelectedIndex = 4; ;
+            this.cbMode.SelectedIndex = 4;
 
             tbGuiName.Text = MainWindow.LRZ("Title");
 
@@ -745,8 +745,7 @@ namespace MotionTrackWindow
                                 }
                                 if (activeInteractVideoEvent == null)
                                 {   // Second: event having the first fx in gui
-                                    IEnumerable<Effect> eventEffectsWithInteract = evn.Effects.Where<Effect>((eventFx) => eventFx.ActiveInteract);
-                                    Effect firstOfInteractEffects = eventEffectsWithInteract.FirstOrDefault<Effect>();
+                                    Effect firstOfInteractEffects = evn.Effects.Where<Effect>((eventFx) => eventFx.ActiveInteract).FirstOrDefault<Effect>();
                                     if (firstOfInteractEffects != null)
                                     {
                                         activeInteractVideoEvent = evn;
@@ -869,8 +868,7 @@ namespace MotionTrackWindow
                 {
                     foreach (OFXParameter p in fx.OFXEffect.Parameters)
                     {
-                        bool isValidParameter = validParameter(p, lookForRotationalParams);
-                        if (isValidParameter)
+                        if (validParameter(p, lookForRotationalParams))
                             osdFxEffects.Add(new Tuple<Effect, OFXParameter>(fx, p));
                     }
                 }
@@ -890,8 +888,7 @@ namespace MotionTrackWindow
             {
                 foreach (OFXParameter p in evnt.ActiveTake.Media.Generator.OFXEffect.Parameters)
                 {
-                    bool isValidParameter = validParameter(p, lookForRotationalParams);
-                    if (isValidParameter)
+                    if (validParameter(p, lookForRotationalParams))
                         osdFxMediaGenerators.Add(new Tuple<Effect, OFXParameter>(evnt.ActiveTake.Media.Generator, p));
                 }
             }
@@ -1675,8 +1672,7 @@ namespace MotionTrackWindow
 
             // Save initial time
             MaskTrackingEffect fx = (MaskTrackingEffect)this.cbMasks.SelectedItem;
-            Effect addedMtFx = fx.Effect;
-            OFXEffect mtFx = addedMtFx.OFXEffect;
+            OFXEffect mtFx = fx.Effect.OFXEffect;
 
             // Get cursor time
             Timecode initialCursorProjectTime = this.mVegas.Transport.CursorPosition;
@@ -1948,7 +1944,7 @@ namespace MotionTrackWindow
                 MaskTrackingEffect fx = (MaskTrackingEffect)cbMasks.SelectedItem;
                 if (fx.fxType == moTrackFxId)
                 {
-                    OFXEffect fxMt = ((MaskTrackingEffect)cbMasks.SelectedItem).Effect.OFXEffect;
+                    OFXEffect fxMt = fx.Effect.OFXEffect;
                     OFXInteger2DParameter clipSize = fxMt.FindParameterByName("ClipSize") as OFXInteger2DParameter;
                     return clipSize.Value;
                 }
@@ -2597,7 +2593,7 @@ namespace MotionTrackWindow
             catch (Exception exception)
             {
                 this.mVegas.LogEvent("Exception: MotionTrack Window HandleProjectPropsChange: " + exception.Message);
-            };
+            }
         }
 
         // Disable buttons
