@@ -2844,7 +2844,7 @@ namespace MotionTrackWindow
                 }
                 // AddFX values from 2 upward are treated as Bezier masks, overriding the choices
                 // above.
-                if (addFxType.HasValue && (int)addFxType >= 2)
+                if (addFxType.HasValue && addFxType.Value >= AddFX.AddBzMask)
                 {
                     appendFxId = bzMaskingFxId;
                 }
@@ -2875,7 +2875,7 @@ namespace MotionTrackWindow
                 MaskTrackingEffect trkEffect = (MaskTrackingEffect)cbMasks.SelectedItem;
 
                 // Assumes Data holds an AddFX value; .Value throws for an item without one.
-                if ((int)addFxType.Value == 0)
+                if (addFxType.Value == AddFX.AddPiP)
                 {   // Track Picture in Picture
                     appendFx = fxList.Find(delegate (Effect x) { return x.PlugIn.UniqueID == pipFxId; });
                     OFXDouble2DParameter[] fourCorners = this.GetCorners();
@@ -2899,7 +2899,7 @@ namespace MotionTrackWindow
                     }
                 }
 
-                else if ((int)addFxType.Value >= 2)
+                else if (addFxType.Value >= AddFX.AddBzMask)
                 {   // Track a selected Bezier mask or the settings of Masking v5
                     appendFx = fxList.Find(delegate (Effect x) { return x.PlugIn.UniqueID == bzMaskingFxId; });
                     OFXDouble2DParameter[] fourCorners = this.GetCorners();
