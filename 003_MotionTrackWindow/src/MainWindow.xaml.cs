@@ -2120,10 +2120,10 @@ namespace MotionTrackWindow
 
                             if (fx.PlugIn.UniqueID == bzMaskingFxId)
                             {   // Create a submenu: Multiple masks per FX!
-                                List<OFXParameter> normalizedParameters = fx.OFXEffect.Parameters.ToList().Where(x => x.Name.Contains("Enable")).ToList();
-                                for (int idx = 0; idx < normalizedParameters.Count; ++idx)
+                                List<OFXParameter> enableParameters = fx.OFXEffect.Parameters.ToList().Where(x => x.Name.Contains("Enable")).ToList();
+                                for (int idx = 0; idx < enableParameters.Count; ++idx)
                                 {
-                                    OFXBooleanParameter activeParameter = (OFXBooleanParameter)normalizedParameters[idx];
+                                    OFXBooleanParameter activeParameter = (OFXBooleanParameter)enableParameters[idx];
                                     if (activeParameter != null && activeParameter.Value)
                                     {
                                         // Entry tagged (AddFX)(idx + 3), decoded later as mask
@@ -2248,10 +2248,10 @@ namespace MotionTrackWindow
                 FxMenuItem fxMenuItem = new FxMenuItem(-1, fx.OFXEffect.Label, fx, null);
                 if (fx.PlugIn.UniqueID == bzMaskingFxId)
                 {
-                    List<OFXParameter> normalizedParameters = fx.OFXEffect.Parameters.ToList().Where(x => x.Name.Contains("Enable")).ToList();
-                    for (int idx = 0; idx < normalizedParameters.Count; ++idx)
+                    List<OFXParameter> enableParameters = fx.OFXEffect.Parameters.ToList().Where(x => x.Name.Contains("Enable")).ToList();
+                    for (int idx = 0; idx < enableParameters.Count; ++idx)
                     {
-                        OFXBooleanParameter activeParameter = (OFXBooleanParameter)normalizedParameters[idx];
+                        OFXBooleanParameter activeParameter = (OFXBooleanParameter)enableParameters[idx];
                         if (activeParameter != null && activeParameter.Value)
                         {
                             FxMenuItem subMenuItem = new FxMenuItem(-1, string.Format(CultureInfo.CurrentCulture, "{0} {1}", MainWindow.LRZ("Mask"), (idx + 1)), fx, (AddFX)(idx + 3))
