@@ -5,7 +5,7 @@ namespace FSComp
 	using System.Data;
 
 	/// <summary>
-	/// The rest of the typed DataSet of udf_image.xml: its body, the tables the other slices lack,
+	/// The rest of the typed DataSet of udf_image.xml: its body, the tables the other files lack,
 	/// the head of directoryDataTable and Dependent_fileDataTable, the tail of
 	/// File_attributesDataTable, the Base_file and Dependent_file rows and the row events used.
 	/// </summary>

@@ -5,7 +5,7 @@ namespace FSComp
 
 	/// <summary>
 	/// The rest of the typed DataSet of the FS descriptor XML (root element FSDescriptor): its
-	/// body with the tables and nested relations the reader uses, the rows the other slices lack,
+	/// body with the tables and nested relations the reader uses, the rows the other files lack,
 	/// the head of directoryRow and the row events the delegates name. The CP_Info,
 	/// SonyCMF_CP_Info, CPS_File, ApplicationInfo, ForBDCMFCreator and BDCMF_CP_Info elements are
 	/// not read, so only their row types exist.
