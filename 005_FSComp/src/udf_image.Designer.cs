@@ -13,11 +13,11 @@ namespace FSComp {
             public event Dependent_fileRowChangeEventHandler Dependent_fileRowDeleting {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.hr += value;
+                    this.Dependent_fileRowDeletingEvent += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.hr -= value;
+                    this.Dependent_fileRowDeletingEvent -= value;
                 }
             }
 
@@ -27,11 +27,11 @@ namespace FSComp {
             public event Dependent_fileRowChangeEventHandler Dependent_fileRowDeleted {
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 add {
-                    this.hs += value;
+                    this.Dependent_fileRowDeletedEvent += value;
                 }
                 [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                 remove {
-                    this.hs -= value;
+                    this.Dependent_fileRowDeletedEvent -= value;
                 }
             }
 
@@ -105,32 +105,32 @@ namespace FSComp {
             [global::System.Diagnostics.DebuggerNonUserCode()]
             protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.hq != null)) {
-                    this.hq(this, new Dependent_fileRowChangeEvent(((Dependent_fileRow)(e.Row)), e.Action));
+                if ((this.Dependent_fileRowChangedEvent != null)) {
+                    this.Dependent_fileRowChangedEvent(this, new Dependent_fileRowChangeEvent(((Dependent_fileRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCode()]
             protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.hp != null)) {
-                    this.hp(this, new Dependent_fileRowChangeEvent(((Dependent_fileRow)(e.Row)), e.Action));
+                if ((this.Dependent_fileRowChangingEvent != null)) {
+                    this.Dependent_fileRowChangingEvent(this, new Dependent_fileRowChangeEvent(((Dependent_fileRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCode()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.hs != null)) {
-                    this.hs(this, new Dependent_fileRowChangeEvent(((Dependent_fileRow)(e.Row)), e.Action));
+                if ((this.Dependent_fileRowDeletedEvent != null)) {
+                    this.Dependent_fileRowDeletedEvent(this, new Dependent_fileRowChangeEvent(((Dependent_fileRow)(e.Row)), e.Action));
                 }
             }
 
             [global::System.Diagnostics.DebuggerNonUserCode()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.hr != null)) {
-                    this.hr(this, new Dependent_fileRowChangeEvent(((Dependent_fileRow)(e.Row)), e.Action));
+                if ((this.Dependent_fileRowDeletingEvent != null)) {
+                    this.Dependent_fileRowDeletingEvent(this, new Dependent_fileRowChangeEvent(((Dependent_fileRow)(e.Row)), e.Action));
                 }
             }
 

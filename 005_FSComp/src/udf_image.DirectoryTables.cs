@@ -77,14 +77,14 @@ namespace FSComp
                 {
                     // Delegate.Combine returns a new delegate rather than changing the old one,
                     // which is why the field is reassigned.
-                    this.eg = (directoryRowChangeEventHandler) Delegate.Combine(this.eg, value);
+                    this.directoryRowChangedEvent = (directoryRowChangeEventHandler) Delegate.Combine(this.directoryRowChangedEvent, value);
                 }
                 [MethodImpl(MethodImplOptions.Synchronized)]
                 remove
                 {
                     // Removing a handler that was never added leaves the field unchanged. Removing
                     // the last one sets it to null.
-                    this.eg = (directoryRowChangeEventHandler) Delegate.Remove(this.eg, value);
+                    this.directoryRowChangedEvent = (directoryRowChangeEventHandler) Delegate.Remove(this.directoryRowChangedEvent, value);
                 }
             }
 
@@ -93,12 +93,12 @@ namespace FSComp
                 [MethodImpl(MethodImplOptions.Synchronized)]
                 add
                 {
-                    this.ef = (directoryRowChangeEventHandler) Delegate.Combine(this.ef, value);
+                    this.directoryRowChangingEvent = (directoryRowChangeEventHandler) Delegate.Combine(this.directoryRowChangingEvent, value);
                 }
                 [MethodImpl(MethodImplOptions.Synchronized)]
                 remove
                 {
-                    this.ef = (directoryRowChangeEventHandler) Delegate.Remove(this.ef, value);
+                    this.directoryRowChangingEvent = (directoryRowChangeEventHandler) Delegate.Remove(this.directoryRowChangingEvent, value);
                 }
             }
 
@@ -107,12 +107,12 @@ namespace FSComp
                 [MethodImpl(MethodImplOptions.Synchronized)]
                 add
                 {
-                    this.ei = (directoryRowChangeEventHandler) Delegate.Combine(this.ei, value);
+                    this.directoryRowDeletedEvent = (directoryRowChangeEventHandler) Delegate.Combine(this.directoryRowDeletedEvent, value);
                 }
                 [MethodImpl(MethodImplOptions.Synchronized)]
                 remove
                 {
-                    this.ei = (directoryRowChangeEventHandler) Delegate.Remove(this.ei, value);
+                    this.directoryRowDeletedEvent = (directoryRowChangeEventHandler) Delegate.Remove(this.directoryRowDeletedEvent, value);
                 }
             }
 
@@ -121,12 +121,12 @@ namespace FSComp
                 [MethodImpl(MethodImplOptions.Synchronized)]
                 add
                 {
-                    this.eh = (directoryRowChangeEventHandler) Delegate.Combine(this.eh, value);
+                    this.directoryRowDeletingEvent = (directoryRowChangeEventHandler) Delegate.Combine(this.directoryRowDeletingEvent, value);
                 }
                 [MethodImpl(MethodImplOptions.Synchronized)]
                 remove
                 {
-                    this.eh = (directoryRowChangeEventHandler) Delegate.Remove(this.eh, value);
+                    this.directoryRowDeletingEvent = (directoryRowChangeEventHandler) Delegate.Remove(this.directoryRowDeletingEvent, value);
                 }
             }
 
@@ -242,11 +242,11 @@ namespace FSComp
                 base.OnRowChanged(e);
                 // The base handler runs first, so DataTable's own listeners see the change before
                 // the typed event is raised. Null means no subscribers.
-                if (this.eg != null)
+                if (this.directoryRowChangedEvent != null)
                 {
                     // The cast holds because every row in this table is created through
                     // NewRowFromBuilder as a directoryRow.
-                    this.eg(this, new udf_image.directoryRowChangeEvent((udf_image.directoryRow) e.Row, e.Action));
+                    this.directoryRowChangedEvent(this, new udf_image.directoryRowChangeEvent((udf_image.directoryRow) e.Row, e.Action));
                 }
             }
 
@@ -256,9 +256,9 @@ namespace FSComp
                 base.OnRowChanging(e);
                 // Raised before the change is committed, so an exception thrown by a handler
                 // aborts the change.
-                if (this.ef != null)
+                if (this.directoryRowChangingEvent != null)
                 {
-                    this.ef(this, new udf_image.directoryRowChangeEvent((udf_image.directoryRow) e.Row, e.Action));
+                    this.directoryRowChangingEvent(this, new udf_image.directoryRowChangeEvent((udf_image.directoryRow) e.Row, e.Action));
                 }
             }
 
@@ -266,9 +266,9 @@ namespace FSComp
             protected override void OnRowDeleted(DataRowChangeEventArgs e)
             {
                 base.OnRowDeleted(e);
-                if (this.ei != null)
+                if (this.directoryRowDeletedEvent != null)
                 {
-                    this.ei(this, new udf_image.directoryRowChangeEvent((udf_image.directoryRow) e.Row, e.Action));
+                    this.directoryRowDeletedEvent(this, new udf_image.directoryRowChangeEvent((udf_image.directoryRow) e.Row, e.Action));
                 }
             }
 
@@ -277,9 +277,9 @@ namespace FSComp
             {
                 base.OnRowDeleting(e);
                 // Raised before removal, while the row's values can still be read.
-                if (this.eh != null)
+                if (this.directoryRowDeletingEvent != null)
                 {
-                    this.eh(this, new udf_image.directoryRowChangeEvent((udf_image.directoryRow) e.Row, e.Action));
+                    this.directoryRowDeletingEvent(this, new udf_image.directoryRowChangeEvent((udf_image.directoryRow) e.Row, e.Action));
                 }
             }
 

@@ -99,7 +99,7 @@ namespace FSComp
 			private DataColumn columnfile_id;
 			private DataColumn columndirectory_Id;
 			private DataColumn columnlogical_dir_struct_Id;
-			private directoryRowChangeEventHandler eg, ef, ei, eh;
+			private directoryRowChangeEventHandler directoryRowChangedEvent, directoryRowChangingEvent, directoryRowDeletedEvent, directoryRowDeletingEvent;
 
 			public directoryDataTable()
 			{
@@ -166,7 +166,7 @@ namespace FSComp
 		{
 			private DataColumn columnfile_id;
 			private DataColumn columnSSIF_file_Id;
-			private Dependent_fileRowChangeEventHandler hp, hq, hr, hs;
+			private Dependent_fileRowChangeEventHandler Dependent_fileRowChangingEvent, Dependent_fileRowChangedEvent, Dependent_fileRowDeletingEvent, Dependent_fileRowDeletedEvent;
 
 			public Dependent_fileDataTable()
 			{
