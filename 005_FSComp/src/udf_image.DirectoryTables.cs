@@ -147,15 +147,15 @@ namespace FSComp
                 // Values must follow the column order set up in InitClass: file_id, directory_Id,
                 // logical_dir_struct_Id. directory_Id is left null so its AutoIncrement supplies
                 // the key when the row is added.
-                object[] objArray1 = new object[] { file_id, null, null };
+                object[] columnValuesArray = new object[] { file_id, null, null };
                 // A null parent leaves logical_dir_struct_Id null, because that column allows
                 // nulls.
                 if (parentlogical_dir_structRowBylogical_dir_struct_directory != null)
                 {
                     // The link value is taken from the first column of the parent row.
-                    objArray1[2] = parentlogical_dir_structRowBylogical_dir_struct_directory[0];
+                    columnValuesArray[2] = parentlogical_dir_structRowBylogical_dir_struct_directory[0];
                 }
-                row.ItemArray = objArray1;
+                row.ItemArray = columnValuesArray;
                 // Adding the row enforces Constraint1 and the non-null file_id. A null file_id or
                 // a duplicate directory_Id throws here.
                 this.Rows.Add(row);
@@ -625,15 +625,15 @@ namespace FSComp
                 // The order must match InitClass: file_id, file_name, is_dir, is_real_time_file,
                 // is_SSIF_file, the three times, file_entry_Id, then directory_Id. file_entry_Id
                 // (index 8) stays null so AutoIncrement fills it.
-                object[] objArray1 = new object[] { file_id, file_name, is_dir, is_real_time_file, is_SSIF_file, Creation_date_time, Modification_date_time, Access_date_time, null, null };
+                object[] columnValuesArray = new object[] { file_id, file_name, is_dir, is_real_time_file, is_SSIF_file, Creation_date_time, Modification_date_time, Access_date_time, null, null };
                 if (parentdirectoryRowBydirectory_file_entry != null)
                 {
                     // Index 1 of a directory row is directory_Id, per the column order in
                     // directoryDataTable.InitClass. That value becomes this entry's directory_Id
                     // link.
-                    objArray1[9] = parentdirectoryRowBydirectory_file_entry[1];
+                    columnValuesArray[9] = parentdirectoryRowBydirectory_file_entry[1];
                 }
-                row.ItemArray = objArray1;
+                row.ItemArray = columnValuesArray;
                 // Throws if file_name is null. The earlier fields and file_entry_Id are declared
                 // non-null, while the three timestamps and directory_Id may stay null.
                 this.Rows.Add(row);
