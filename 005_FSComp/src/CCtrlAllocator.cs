@@ -601,7 +601,7 @@ namespace FSComp
                 // Write metadata file info
                 udf_image.metadataRow metadata = udf.metadata.AddmetadataRow(0);	// metadata file entry is at LBN 0
                 // The metadata file entry is at LBN 0 and its extent starts at 32.
-                udf.metadata_extent.Addmetadata_extentRow(32, m_volMan.MetadataFile, metadata);
+                udf.metadata_extent.Addmetadata_extentRow(FSCommon.CVolumeManager.METADATA_START_LBN, m_volMan.MetadataFile, metadata);
 
                 // The metadata mirror is placed on the mirror LBN for a mirror layout. Otherwise
                 // it goes just before the layer break, or at the end of the logical volume when

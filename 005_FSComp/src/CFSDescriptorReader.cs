@@ -344,7 +344,7 @@ namespace FSComp
                     break;
                 }
                 System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
-                nowVersion = "3.0.0.0006";
+                nowVersion = CFSComp.XSD_VERSION;
                 // The version must match exactly, with a case-sensitive comparison. A missing
                 // version attribute gives null and is rejected.
                 if ((xmlVersion == null) || (string.Compare(xmlVersion, nowVersion) != 0))
@@ -835,7 +835,7 @@ namespace FSComp
                 CGroupSortItem pInfo = (CGroupSortItem)pSortList[sl];
                 // m_attr 0 marks a Sequence_unit and 1 marks an Interleaved_unit, as set in
                 // SortGroupID.
-                if (pInfo.m_attr == 0)
+                if (pInfo.m_attr == CGroupSortItem.GROUP_SORT_ITEM_SEQUENCE)
                 {
                     NewDataSet.Sequence_unitRow pSequRow = (NewDataSet.Sequence_unitRow)pInfo.m_pObject;
                     NewDataSet.Sequence_File_IDRow[] pRows = pSequRow.GetSequence_File_IDRows();
@@ -1230,12 +1230,12 @@ namespace FSComp
 
                 if (string.Compare(pNode.Name, "Sequence_unit", true) == 0)
                 {
-                    tsort.Add(new CGroupSortItem(0, sequRows[indexSequRows], nGroupID));
+                    tsort.Add(new CGroupSortItem(CGroupSortItem.GROUP_SORT_ITEM_SEQUENCE, sequRows[indexSequRows], nGroupID));
                     indexSequRows++;
                 }
                 else if (string.Compare(pNode.Name, "Interleaved_unit", true) == 0)
                 {
-                    tsort.Add(new CGroupSortItem(1, interRows[indexInterRows], nGroupID));
+                    tsort.Add(new CGroupSortItem(CGroupSortItem.GROUP_SORT_ITEM_INTERLEAVE, interRows[indexInterRows], nGroupID));
                     indexInterRows++;
                 }
             }
@@ -1365,7 +1365,7 @@ namespace FSComp
                     if (pFiles.FileId == nFileID)
                     {
                         // AllocType
-                        if (pInf.AllocationType == 1) // MAlloc_Normal
+                        if (pInf.AllocationType == (byte)MuxBase.SequenceAllocType.Normal)
                         {
                             return (true);
                         }
@@ -1374,7 +1374,7 @@ namespace FSComp
                             return (true);
                         }
 
-                        if (pInf.AllocationType == 5) // MAlloc_BrowsableSlideShow
+                        if (pInf.AllocationType == (byte)MuxBase.SequenceAllocType.BrowsableSlideshow)
                         {
                             Msg = "Metadata Mirror cannot be allocated in the Browsable Slide Show group.";
                         }

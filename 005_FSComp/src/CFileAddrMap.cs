@@ -44,7 +44,7 @@ namespace FSComp
 		{
 			// The error sink is null until SetError is called. Set it before any call that can
 			// fail, because every failure path reports through it.
-			m_nSequence = 0;	// CLOSE
+			m_nSequence = (int)FILE_ADDR_MAP_FILE_SEQUENCE.CLOSE;
 
 			m_pFs = null;
 			m_pWriter = null;
@@ -70,7 +70,7 @@ namespace FSComp
 					m_pFs.SetLength(m_fileSize);
 				}
 				m_pWriter = new BinaryWriter(m_pFs);
-				m_nSequence = 1;	// OPEN
+				m_nSequence = (int)FILE_ADDR_MAP_FILE_SEQUENCE.OPEN;
 				return true;
 			}
 			catch (Exception e)

@@ -31,7 +31,7 @@ namespace FSComp
 		public CPicFile(MuxBase.ErrorDelegate pED, MuxBase.WarningDelegate pWD)
 			: base(pED, pWD)
 		{
-			m_nSequence = 0;
+			m_nSequence = (int)PIC_FILE_SEQUENCE.CLOSE;
 			m_pFs = null;
 			m_pWriter = null;
 

@@ -879,7 +879,7 @@ namespace FSComp
 			m_param.m_fsDescReader = pFsDescReader;
 			// The UDF XML path depends on the descriptor's intermediate folder, so it is valid
 			// only after a successful Read.
-			m_param.m_pUdfXml = string.Format("{0}\\{1}", pFsDescReader.FsIntermediateFolder, "udf_image.xml");
+			m_param.m_pUdfXml = string.Format("{0}\\{1}", pFsDescReader.FsIntermediateFolder, CFSComp.FS_BUILDER_IF_FILE_XML);
 
 			return MuxStatusCode.STATUS_SUCCESS;
 		}
@@ -1097,7 +1097,7 @@ namespace FSComp
 		private bool CopyFileAddrMapFile()
 		{
 			string fromFileName =
-				string.Format("{0}\\{1}", m_param.m_fsDescReader.FsIntermediateFolder, "file_addr.map");
+				string.Format("{0}\\{1}", m_param.m_fsDescReader.FsIntermediateFolder, CFSComp.FILE_ADDR_MAP_FILE);
 			string destFileName = m_param.m_fsDescReader.OutPathAddrMap;
 
 			try 
@@ -1117,7 +1117,7 @@ namespace FSComp
 		private bool CopyPicFile()
 		{
 			string fromFileName =
-				string.Format("{0}\\{1}", m_param.m_fsDescReader.FsIntermediateFolder, "Pic_info_mux.dat");
+				string.Format("{0}\\{1}", m_param.m_fsDescReader.FsIntermediateFolder, CFSComp.PIC_INFO_FILE);
 			string destFileName = m_param.m_fsDescReader.OutPathPicInfo;
 
 			try 

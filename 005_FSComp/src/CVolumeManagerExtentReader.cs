@@ -154,7 +154,7 @@ namespace FSComp
 		/// </summary>
 		private void BinFileCheckVersion()
 		{
-			string version = "3.0.0.0006";
+			string version = CCtrlAllocator.UDF_BIN_VERSION;
 			string errMessage = "The version of FS intermediate file is illegal. Please ReExecution DB and Allocation.";
 
 			m_udfStream.Seek(0, SeekOrigin.Begin);
