@@ -343,11 +343,11 @@ namespace FSComp
                             throw new Exception(errMsg);
                         }
                         // check file data
-                        int readLength = ((ulong)2048 > (ulong)binReadNew.Length) ? (int)binReadNew.Length : 2048;
+                        int readLength = (2048 > binReadNew.Length) ? (int)binReadNew.Length : 2048;
                         byte[] bytesNew = new byte[readLength];
                         byte[] bytesOld = new byte[readLength];
                         ulong remLength = (ulong)binReadNew.Length;
-                        while ((ulong)0 < remLength)
+                        while (0 < remLength)
                         {
                             if (remLength < (ulong)readLength)
                             {

@@ -49,7 +49,7 @@ namespace FSComp
         private string m_fsIntermediateFolder = null;
 
         private FileAllocator.CSeamlessConUnit m_pScUnit = null;
-        private short m_cmfType = (short)1;
+        private short m_cmfType = 1;
 
         /// <summary>
         /// constructor
@@ -1333,8 +1333,8 @@ namespace FSComp
 
             // Only the first <Metadata_mirror> entry is used. Its ID must pass IsMirrorBeforeOK
             // before it is stored.
-            uint beforeID = (uint)entry.mirror_before_File_ID;
-            if (IsMirrorBeforeOK((uint)beforeID) == false)
+            uint beforeID = entry.mirror_before_File_ID;
+            if (IsMirrorBeforeOK(beforeID) == false)
             {
                 return (false);
             }
@@ -1622,13 +1622,13 @@ namespace FSComp
         private bool GetOutputInfo()
         {
             // XML info of multiple cases
-            m_cmfType = (short)1; // not BD normally
+            m_cmfType = 1; // not BD normally
             NewDataSet.FS_OutputFilenameRow output = m_pFsDescriptor.FS_OutputFilename[0];
 
             NewDataSet.BDCMF_FilenameRow[] bdList = output.GetBDCMF_FilenameRows();
             if ((bdList != null) && (bdList.Length > 0))
             {
-                m_cmfType = (short)2; // BD
+                m_cmfType = 2; // BD
             }
 
             string Msg = null;
@@ -1666,10 +1666,10 @@ namespace FSComp
             output.MDC_IMAGE_1 = output.MDC_IMAGE_1.Trim();
 
             // Common Case
-            string pathUCD = GetUCDPath((short)-1); //default
+            string pathUCD = GetUCDPath(-1); //default
             string pathUCD_0 = GetUCDPath(0);		// sony
             string pathUCD_1 = GetUCDPath(1);		// sony
-            string pathCPTBL = GetSonyCmfCPTBLPath((short)-1);	//default
+            string pathCPTBL = GetSonyCmfCPTBLPath(-1);	//default
             string pathCPTBL_0 = GetSonyCmfCPTBLPath(0);		//sony
             string pathCPTBL_1 = GetSonyCmfCPTBLPath(1);		//sony
             string pathBDCMF = GetBDCmfPath();

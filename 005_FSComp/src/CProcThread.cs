@@ -487,7 +487,7 @@ namespace FSComp
 				MuxBase.FS.ProgNo pro = m_param.m_pProgress.GetProgNo();
 				string	path;
 
-				m_param.m_pProgress.GetProgress((byte)1, out perPerCent, out path);
+				m_param.m_pProgress.GetProgress(1, out perPerCent, out path);
 
 				if ((path == null) || (path.Length <= 0))
 				{
