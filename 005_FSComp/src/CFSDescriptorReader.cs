@@ -343,7 +343,6 @@ namespace FSComp
                     xmlVersion = schema.Version;
                     break;
                 }
-                System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
                 nowVersion = CFSComp.XSD_VERSION;
                 // The version must match exactly, with a case-sensitive comparison. A missing
                 // version attribute gives null and is rejected.
@@ -2207,9 +2206,7 @@ namespace FSComp
 
         private bool GetCPSFileInfo()
         {
-            bool flag = false;
-            flag = SetClipFileInfo();
-            return flag;
+            return SetClipFileInfo();
         }
 
         private bool SetClipFileInfo()
@@ -2423,9 +2420,7 @@ namespace FSComp
                 // The IDs arrive as strings and are parsed back to uint before they are compared.
                 uint value1 = Convert.ToUInt32(x);
                 uint value2 = Convert.ToUInt32(y);
-                int ret = value1.CompareTo(value2);
-
-                return (ret);
+                return (value1.CompareTo(value2));
             }
         }
 
@@ -2508,9 +2503,7 @@ namespace FSComp
                 string pPath2 = (string)y;
                 // Output names are compared without case, to match the overlap test that follows
                 // the sort.
-                int ret = string.Compare(pPath1, pPath2, true);
-
-                return (ret);
+                return (string.Compare(pPath1, pPath2, true));
             }
         }
     }

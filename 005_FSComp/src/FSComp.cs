@@ -278,8 +278,7 @@ namespace FSComp {
 				ExecuteStatusInfo = new StatusInfo();
 				return MuxBase.ProgressRetCode.PROGRESS_RET_ERROR;
 			}
-			MuxBase.ProgressRetCode st = m_pProcClass.GetProgress( out ExecuteStatusInfo );
-			return st;
+			return m_pProcClass.GetProgress( out ExecuteStatusInfo );
 		}
         //==============================================
         /// <summary>
