@@ -753,52 +753,52 @@ namespace FSComp
                     pFile = pParent.GetDirectoryOrFile(i);
                     if (pFile.FileType == FSCommon.FILE_TYPE.DIRECTORY)
                     {
-                        FSCommon.CAllocationDirectory dir2 = (FSCommon.CAllocationDirectory)pFile;
+                        FSCommon.CAllocationDirectory subDir = (FSCommon.CAllocationDirectory)pFile;
 
-                        udf_image.file_entryRow pDirStruct2 = (udf_image.file_entryRow)pUdf.file_entry.NewRow();
-                        pDirStruct2.file_id = dir2.FileId;
-                        pDirStruct2.file_name = dir2.FileName;
-                        pDirStruct2.is_dir = true;
-                        pDirStruct2.is_real_time_file = false;
-                        pDirStruct2.is_SSIF_file = false;
-                        pDirStruct2.directoryRow = dir;
-                        if (dir2.IsCreationDateValid)
+                        udf_image.file_entryRow pSubDirStruct = (udf_image.file_entryRow)pUdf.file_entry.NewRow();
+                        pSubDirStruct.file_id = subDir.FileId;
+                        pSubDirStruct.file_name = subDir.FileName;
+                        pSubDirStruct.is_dir = true;
+                        pSubDirStruct.is_real_time_file = false;
+                        pSubDirStruct.is_SSIF_file = false;
+                        pSubDirStruct.directoryRow = dir;
+                        if (subDir.IsCreationDateValid)
                         {
-                            pDirStruct2.Creation_date_time = dir2.CreationDate;
+                            pSubDirStruct.Creation_date_time = subDir.CreationDate;
                         }
                         else
                         {
-                            pDirStruct2.SetCreation_date_timeNull();
+                            pSubDirStruct.SetCreation_date_timeNull();
                         }
-                        if (dir2.IsModificationDateValid)
+                        if (subDir.IsModificationDateValid)
                         {
-                            pDirStruct2.Modification_date_time = dir2.ModificationDate;
+                            pSubDirStruct.Modification_date_time = subDir.ModificationDate;
                         }
                         else
                         {
-                            pDirStruct2.SetModification_date_timeNull();
+                            pSubDirStruct.SetModification_date_timeNull();
                         }
-                        if (dir2.IsAccessDateValid)
+                        if (subDir.IsAccessDateValid)
                         {
-                            pDirStruct2.Access_date_time = dir2.AccessDate;
+                            pSubDirStruct.Access_date_time = subDir.AccessDate;
                         }
                         else
                         {
-                            pDirStruct2.SetAccess_date_timeNull();
+                            pSubDirStruct.SetAccess_date_timeNull();
                         }
-                        pUdf.file_entry.Rows.Add(pDirStruct2);
+                        pUdf.file_entry.Rows.Add(pSubDirStruct);
                         // add attribute data
-                        if (0 != dir2.AttrMask)
+                        if (0 != subDir.AttrMask)
                         {
-                            udf_image.File_attributesRow pDirAttStruct2 = pUdf.File_attributes.NewFile_attributesRow();
-                            pDirAttStruct2.Mask = dir2.AttrMask;
-                            pDirAttStruct2.File_attributes_text = dir2.AttrFlags;
-                            pDirAttStruct2.file_entryRow = pDirStruct2;
-                            pUdf.File_attributes.AddFile_attributesRow(pDirAttStruct2);
+                            udf_image.File_attributesRow pSubDirAttStruct = pUdf.File_attributes.NewFile_attributesRow();
+                            pSubDirAttStruct.Mask = subDir.AttrMask;
+                            pSubDirAttStruct.File_attributes_text = subDir.AttrFlags;
+                            pSubDirAttStruct.file_entryRow = pSubDirStruct;
+                            pUdf.File_attributes.AddFile_attributesRow(pSubDirAttStruct);
                         }
                         // Every nested directory row joins the same logical_dir_struct row, so the
                         // tree is stored flat and linked only through file_id.
-                        if (false == WriteLogicalStructToUdfXml(pUdf, pDirStruct, dir2))
+                        if (false == WriteLogicalStructToUdfXml(pUdf, pDirStruct, subDir))
                         {
                             return false;
                         }
@@ -1087,16 +1087,16 @@ namespace FSComp
         private void WriteUIDMappingDataToUdfXml(udf_image pUdf)
         {
             // get uid mapping data from volume manager
-            uint pLen = m_volMan.GetUIDMappingDataStartLBN();
-            uint pStart = m_volMan.GetUIDMappingDataBytes();
+            uint startLBN = m_volMan.GetUIDMappingDataStartLBN();
+            uint length = m_volMan.GetUIDMappingDataBytes();
 
             // set id for foreign key
             udf_image.UID_mapping_dataRow idRow = pUdf.UID_mapping_data.AddUID_mapping_dataRow();
 
             // add to udf
             pUdf.UID_mapping_data_extent.AddUID_mapping_data_extentRow(
-                pLen,
-                pStart,
+                startLBN,
+                length,
                 idRow);
         }
 

@@ -377,15 +377,15 @@ namespace FSComp
         int[] CreateSsifClipIDs( List<int> ssifs)
         {
             List<int>  list = new List<int>();
-            int id1 = 0, id2 = 0;
+            int baseID = 0, depID = 0;
             for (int i = 0; i < ssifs.Count; i++)
             {
-                if (!GetSsifRelationClip(ssifs[i], ref id1, ref id2))
+                if (!GetSsifRelationClip(ssifs[i], ref baseID, ref depID))
                 {
                     return null;
                 }
-                list.Add(id1);
-                list.Add(id2);
+                list.Add(baseID);
+                list.Add(depID);
             }
 
             return list.ToArray();
@@ -406,10 +406,10 @@ namespace FSComp
             {
                 // The id is padded to five digits to match the clip file name. For example, 12
                 // becomes "00012". The comparison ignores case.
-                string ssifID2 = string.Format("{0:00000}", ssifID);
+                string ssifClipName = string.Format("{0:00000}", ssifID);
                 // Only a BASE clip whose first pair entry is a DEP clip qualifies. The first
                 // matching clip is used.
-                if (string.Compare(m_fsParam.clip[i].ClipFileName, ssifID2, true) == 0 
+                if (string.Compare(m_fsParam.clip[i].ClipFileName, ssifClipName, true) == 0 
                     && m_fsParam.clip[i].MyClipType == MVC_Type.BASE 
                     && m_fsParam.clip[i].PairClip != null
                     && m_fsParam.clip[i].PairClip.Count != 0

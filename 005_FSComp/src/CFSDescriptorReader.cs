@@ -696,8 +696,8 @@ namespace FSComp
                     string ssifBaseName = Path.GetFileNameWithoutExtension(pFileList[f].FileName);
                     // The dependent clip name comes from Clips, not from the XML. Clips must
                     // therefore be set before Read when the layout contains an SSIF.
-                    string t = GetDependentClipName(ssifBaseName);
-                    if ((t == null) || (t.Length == 0))
+                    string depClipName = GetDependentClipName(ssifBaseName);
+                    if ((depClipName == null) || (depClipName.Length == 0))
                     {
                         m_pError.SetErrorList(MuxCommon.MuxStatusCode.FS_XML_VALUE_INVALID, this, string.Format("Dependent Clip is not found. {0}", pFileList[f].FileName));
                         return (false);
@@ -716,7 +716,7 @@ namespace FSComp
                                 pFileList[f].File2D = pFileList[c];
                             }
 
-                            if ((pFileList[f].FileDependent == null) && (string.Compare(t, Path.GetFileNameWithoutExtension(pFileList[c].FileName), true) == 0))
+                            if ((pFileList[f].FileDependent == null) && (string.Compare(depClipName, Path.GetFileNameWithoutExtension(pFileList[c].FileName), true) == 0))
                             {
                                 pFileList[f].FileDependent = pFileList[c];
                             }
@@ -770,10 +770,10 @@ namespace FSComp
             uint FileID1, FileID2;
             bool bDup = false;
 
-            CFileIDCompare pCompare1 = new CFileIDCompare();
+            CFileIDCompare pCompare = new CFileIDCompare();
             // After sorting, duplicates are adjacent, so comparing each ID with the previous one
             // finds any repeat. For example, 5,2,5 sorts to 2,5,5.
-            IDs.Sort(pCompare1);
+            IDs.Sort(pCompare);
 
             // An empty list has nothing to compare, so the loop does not run and the check passes.
             if (IDs.Count > 0)
@@ -983,10 +983,10 @@ namespace FSComp
             }
 
             //Check Dup
-            CFileIDCompare pCompare3 = new CFileIDCompare();
+            CFileIDCompare pCompare = new CFileIDCompare();
             // The IDs of all groups are checked together, so one File_ID may belong to only one
             // group.
-            IDs.Sort(pCompare3);
+            IDs.Sort(pCompare);
             uint fileID1, fileID2;
             bool bDup = false;
             if (IDs.Count > 0)
@@ -1020,7 +1020,7 @@ namespace FSComp
             // SSIF component clips are left out of the logical list because
             // CheckPhysicalDirStructForSSIF forbids them in <Physical_dir_struct>.
             m_volMan.GetLogicalFileIDsWithoutClipOfSSIF(fileIDs);
-            fileIDs.Sort(pCompare3);
+            fileIDs.Sort(pCompare);
             // Both lists have no duplicates, so equal counts plus membership checks in both
             // directions mean the two sets are equal. The second direction only picks the message
             // that names the stray ID.
@@ -1031,22 +1031,22 @@ namespace FSComp
                 return (false);
             }
 
-            bool b;
+            bool found;
             for (int f = 0; f < fileIDs.Count; f++)
             {
-                b = false;
+                found = false;
                 fileID1 = Convert.ToUInt32(fileIDs[f]);
                 for (int i = 0; i < IDs.Count; i++)
                 {
                     fileID2 = Convert.ToUInt32(IDs[i]);
                     if (fileID1 == fileID2)
                     {
-                        b = true;
+                        found = true;
                         break;
                     }
                 }
 
-                if (b == false)
+                if (found == false)
                 {
                     string strLog = string.Format("File_ID({0}) in <Logical_dir_struct> is not in <Physical_dir_struct>.", fileID1);
                     m_pError.SetErrorList(MuxCommon.MuxStatusCode.FS_XML_VALUE_INVALID, this, strLog);
@@ -1055,19 +1055,19 @@ namespace FSComp
             }
             for (int i = 0; i < IDs.Count; i++)
             {
-                b = false;
+                found = false;
                 fileID2 = Convert.ToUInt32(IDs[i]);
                 for (int f = 0; f < fileIDs.Count; f++)
                 {
                     fileID1 = Convert.ToUInt32(fileIDs[f]);
                     if (fileID1 == fileID2)
                     {
-                        b = true;
+                        found = true;
                         break;
                     }
                 }
 
-                if (b == false)
+                if (found == false)
                 {
                     string strLog = string.Format("File_ID({0}) in <Physical_dir_struct> is not in <Logical_dir_struct>.", fileID2);
                     m_pError.SetErrorList(MuxCommon.MuxStatusCode.FS_XML_VALUE_INVALID, this, strLog);
@@ -1200,7 +1200,7 @@ namespace FSComp
             int lastGroupID = 0;
 
             xmlNodes = pNode.ChildNodes;
-            ArrayList tsort = new ArrayList(xmlNodes.Count);
+            ArrayList sortList = new ArrayList(xmlNodes.Count);
 
             for (int i = 0; i < xmlNodes.Count; i++)
             {
@@ -1229,12 +1229,12 @@ namespace FSComp
 
                 if (string.Compare(pNode.Name, "Sequence_unit", true) == 0)
                 {
-                    tsort.Add(new CGroupSortItem(CGroupSortItem.GROUP_SORT_ITEM_SEQUENCE, sequRows[indexSequRows], nGroupID));
+                    sortList.Add(new CGroupSortItem(CGroupSortItem.GROUP_SORT_ITEM_SEQUENCE, sequRows[indexSequRows], nGroupID));
                     indexSequRows++;
                 }
                 else if (string.Compare(pNode.Name, "Interleaved_unit", true) == 0)
                 {
-                    tsort.Add(new CGroupSortItem(CGroupSortItem.GROUP_SORT_ITEM_INTERLEAVE, interRows[indexInterRows], nGroupID));
+                    sortList.Add(new CGroupSortItem(CGroupSortItem.GROUP_SORT_ITEM_INTERLEAVE, interRows[indexInterRows], nGroupID));
                     indexInterRows++;
                 }
             }
@@ -1244,13 +1244,13 @@ namespace FSComp
             {
                 // sorting
                 CGroupIDCompareClass pCompare = new CGroupIDCompareClass();
-                tsort.Sort(pCompare);
+                sortList.Sort(pCompare);
 
                 // Duplicate check
                 lastGroupID = -1;
-                for (int i = 0; i < tsort.Count; i++)
+                for (int i = 0; i < sortList.Count; i++)
                 {
-                    CGroupSortItem pInfo = (CGroupSortItem)tsort[i];
+                    CGroupSortItem pInfo = (CGroupSortItem)sortList[i];
                     if (lastGroupID == pInfo.m_nGroup)
                     {
                         string strLog = string.Format("Group_ID overlaps. ID={0}", pInfo.m_nGroup);
@@ -1261,7 +1261,7 @@ namespace FSComp
                 }
             }
 
-            return (tsort);
+            return (sortList);
         }
 
         private bool IsSeamlessAngleChange(NewDataSet.Interleaved_unitRow pInvRow)
@@ -1434,7 +1434,7 @@ namespace FSComp
             if (bSpec == true)
             {
                 string errLog = null;
-                bool colFlag = false;
+                bool found = false;
 
                 // Verify as AVCHD Clip => Mirror range
                 ArrayList pPList = m_volMan.GetPhysicalFileList();
@@ -1443,7 +1443,7 @@ namespace FSComp
                     FSCommon.CAllocationFile pFile = (FSCommon.CAllocationFile)pPList[l];
                     if (pbpFileID == pFile.FileId)
                     {
-                        colFlag = true; //Found file
+                        found = true; //Found file
                     }
                     // An ID that points at either clip of an SSIF is rejected even when it also
                     // matches a listed file, because that error takes precedence over "not found".
@@ -1463,7 +1463,7 @@ namespace FSComp
                 pPList.Clear();
                 pPList = null;
 
-                if ((errLog == null) && (colFlag == false))
+                if ((errLog == null) && (found == false))
                 {
                     errLog = string.Format("FileID({0}) specified for Layer_break is not found.", pbpFileID);
                 }

@@ -484,7 +484,7 @@ namespace FSComp
 			if (m_param.m_pProgress != null)
 			{
 				float	perPerCent;
-				MuxBase.FS.ProgNo pro = m_param.m_pProgress.GetProgNo();
+				MuxBase.FS.ProgNo progNo = m_param.m_pProgress.GetProgNo();
 				string	path;
 
 				m_param.m_pProgress.GetProgress(1, out perPerCent, out path);
@@ -495,7 +495,7 @@ namespace FSComp
 				}
 				string	msg = "";
 
-				switch (pro)
+				switch (progNo)
 				{
 					case MuxBase.FS.ProgNo.PROG_ALLOCATING:
 						msg = "Allocation.";
@@ -520,7 +520,7 @@ namespace FSComp
 				// When the percentage goes down (a new step starting), -1 is sent with the
 				// previous message, except during SSIF allocation, where values may drop. For
 				// example, 80 followed by 5 is reported as -1.
-				if ((pro != MuxBase.FS.ProgNo.PROG_ALLOCATING_SSIF) &&
+				if ((progNo != MuxBase.FS.ProgNo.PROG_ALLOCATING_SSIF) &&
 					(m_param.m_prevPer > perPerCent))
 				{
 					perPerCent = -1;
@@ -942,8 +942,8 @@ namespace FSComp
 
 					if (pChild.FileType == MuxBase.FS.FileType.TYPE_DIRECTORY)
 					{
-						CAllocationDirectory allocFile = (CAllocationDirectory)pChild;
-						CalcFileAddrMapFileSize_entry(ref size, allocFile);
+						CAllocationDirectory allocDir = (CAllocationDirectory)pChild;
+						CalcFileAddrMapFileSize_entry(ref size, allocDir);
 					}
 				}
 			}
@@ -1042,8 +1042,8 @@ namespace FSComp
 
 					if (pChild.FileType == MuxBase.FS.FileType.TYPE_DIRECTORY)
 					{
-						CAllocationDirectory allocFile = (CAllocationDirectory)pChild;
-						if (!(WriteFileAddrress(pFileAddr, allocFile)))
+						CAllocationDirectory allocDir = (CAllocationDirectory)pChild;
+						if (!(WriteFileAddrress(pFileAddr, allocDir)))
 						{
 							return (false);
 						}

@@ -50,13 +50,13 @@ namespace FSComp
 			// Resource exclusion lock
 			m_pMutex.WaitOne();
 
-			int i;
+			int percent;
 			// The product is computed in ulong, so large byte counts do not wrap. The result is
 			// capped at 100 percent.
-			i = (int)(((ulong)dividend * 100) / divisor);
-			if (100 < i)
-				i = 100;
-			m_fpProgress[0] = ((float)i) / 100;
+			percent = (int)(((ulong)dividend * 100) / divisor);
+			if (100 < percent)
+				percent = 100;
+			m_fpProgress[0] = ((float)percent) / 100;
 
 			// Unlock
 			m_pMutex.ReleaseMutex();
@@ -69,24 +69,24 @@ namespace FSComp
 			// Resource exclusion lock
 			m_pMutex.WaitOne();
 
-			int i;
+			int percent;
 			// ZERO divide error
 			if (divisor == 0)
-				i = 0;
+				percent = 0;
 			else
-				i = (int)(((ulong)dividend * 100) / divisor);
+				percent = (int)(((ulong)dividend * 100) / divisor);
 
-			if (100 < i)
-				i = 100;
+			if (100 < percent)
+				percent = 100;
 
 			if (byLayer == 0)
 			{
-				m_fpProgress[0] = (float)i / 100;
+				m_fpProgress[0] = (float)percent / 100;
 				m_pFileName[0] = pFileName;
 			}
 			else
 			{
-				m_fpProgress[1] = (float)i / 100;
+				m_fpProgress[1] = (float)percent / 100;
 				m_pFileName[1] = pFileName;
 			}
 

@@ -242,13 +242,13 @@ namespace FSComp
 			CExtent extent = file.GetExtent(0);
 			// Rounds the byte size up to whole sectors, e.g. 4097 bytes gives 3 sectors at 2048
 			// bytes each. The cast to uint assumes the size fits in 32 bits.
-			uint LBN = (uint)(newSize / CMuxConst.CONST_NUMBER_BYTES_IN_SECTOR);
+			uint sectors = (uint)(newSize / CMuxConst.CONST_NUMBER_BYTES_IN_SECTOR);
 			if (newSize % CMuxConst.CONST_NUMBER_BYTES_IN_SECTOR != 0)
-				LBN++;
+				sectors++;
 
 			file.FileSize = newSize;
 			extent.ExtentLength = (uint)newSize;
-			extent.ExtentSector = LBN;
+			extent.ExtentSector = sectors;
 		}
 		#endregion
 	}

@@ -461,17 +461,17 @@ namespace FSComp
 
 		private void InsertContentHashTableFile(uint fileID, byte layerNo, bool backup)
 		{
-			string e = "Failed in the input of the FS intermediate file.";
+			string errMessage = "Failed in the input of the FS intermediate file.";
 
 			// Get Source path
 			string srcPath = GetSourceFilePath(fileID);
 			if (srcPath == null)
-				throw new Exception(e);
+				throw new Exception(errMessage);
 
 			// Create a folder "AACS"
 			uint aacsFolderID = m_volMan.GetAACSFolderID(null, backup);
 			if (aacsFolderID == 0)
-				throw new Exception(e);
+				throw new Exception(errMessage);
 
 			// Add a Content Hash File
 			string name;
@@ -480,20 +480,20 @@ namespace FSComp
 			CAllocationFile file = m_volMan.AddFile(aacsFolderID, fileID,
 				name, srcPath, null);
 			if (file == null)
-				throw new Exception(e);
+				throw new Exception(errMessage);
 
 			// Create a folder "layerX" belonging to AACS
 			uint layerFolderID = m_volMan.GetAACSCertFile(null, layerNo, backup);
 			if (layerFolderID == 0)
-				throw new Exception(e);
+				throw new Exception(errMessage);
 
 			CPhysicalAllocationInfo pinfo = m_volMan.GetPhysicalGroup(layerFolderID);
 			if (pinfo == null)
-				throw new Exception(e);
+				throw new Exception(errMessage);
 
 			// Allocate the location to the file
 			if (!pinfo.InsertFile(layerFolderID, file))
-				throw new Exception(e);
+				throw new Exception(errMessage);
 		}
 
 		/// <summary>
